@@ -1,0 +1,82 @@
+using System.Windows.Forms;
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace DllImports
+{
+   /// <summary>
+   /// Checks that native chart modules can be located or loaded from the executable's folder.
+   /// </summary>
+   public class PreloadDlls
+   {
+		[DllImport("kernel32.dll", CharSet=CharSet.Ansi, SetLastError=true)]
+		public static extern int GetModuleHandleA(string lpModuleName);
+		[DllImport("kernel32.dll", CharSet=CharSet.Ansi, SetLastError=true)]
+		public static extern int LoadLibraryA(string lpLibFileName);
+		[DllImport("kernel32.dll", CharSet=CharSet.Ansi, SetLastError=true)]
+		public static extern int FreeLibrary(int hLibModule);
+
+      private static int hLib;   // Global HANDLE
+
+      public static bool PreloadTest(string sModuleName)
+      {
+         bool bFound = false;
+         if (sModuleName.Length < 1)
+            return false;
+
+         string sFullmodulename = sModuleName + ".dll";
+
+         // A module already loaded in the process counts as found without loading it again.
+         hLib = GetModuleHandleA(sModuleName);
+         if (hLib == 0)
+         {
+            sFullmodulename = Path.GetDirectoryName(Application.ExecutablePath);
+            sFullmodulename = sFullmodulename + "\\" + sModuleName + ".dll";
+            if (File.Exists(sFullmodulename))
+            {
+               // A load test only: a successful load is released right away, so this proves the
+               // file can be loaded but does not keep it.
+               hLib = LoadLibraryA(sFullmodulename);
+               if (hLib != 0)
+               {
+                  bFound = true;
+
+                  FreeLibrary(hLib);
+               }
+            }
+         }
+         else
+         {
+            bFound = true;
+         }
+
+         return bFound;
+      }
+
+      /// <summary>
+      /// This routine simply looks for a filename (no guarantee it's loadable)...
+      /// </summary>
+      /// <param name="sFilename"></param>
+      /// <returns></returns>
+      public static bool CheckIfExists(string sFilename)
+      {
+         string sTemppath = "";
+         if (sFilename.Length < 1)
+            return false;
+
+         sTemppath = Path.GetDirectoryName(Application.ExecutablePath);
+         sTemppath = sTemppath + "\\" + sFilename;
+         if (File.Exists(sTemppath))
+         {
+            return true;
+         }
+
+         return false;
+      }
+
+
+
+
+   }
+   
+}
