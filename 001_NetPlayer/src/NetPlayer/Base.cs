@@ -1,8 +1,8 @@
 namespace NetPlayer
 {
     using System;
-    using PdfSharp.Drawing;
-    using PdfSharp.Pdf;
+    using PdfSharpCore.Drawing;
+    using PdfSharpCore.Pdf;
 
     /// <summary>
     /// Shared drawing helpers for report pages. BeginBox and EndBox must be called in pairs on the

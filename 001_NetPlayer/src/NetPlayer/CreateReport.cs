@@ -3,8 +3,8 @@ namespace NetPlayer
     using System;
     using System.Collections;
     using System.IO;
-    using PdfSharp.Drawing;
-    using PdfSharp.Pdf;
+    using PdfSharpCore.Drawing;
+    using PdfSharpCore.Pdf;
     using GridCtrl;
 
     /// <summary>

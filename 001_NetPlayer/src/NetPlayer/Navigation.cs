@@ -10,6 +10,17 @@ using System.Runtime.InteropServices;
 namespace NetPlayer
 {
    /// <summary>
+   /// What moved the position in the file: opening it, the slider, or the + / - buttons.
+   /// </summary>
+   public enum UserAction
+   {
+      FileOpen,
+      Slider,
+      PageForward,
+      PageBackward
+   }
+
+   /// <summary>
    /// Single shared object that moves the heat map and time charts through the scan list and keeps
    /// the slider and grid in step.
    /// </summary>

@@ -230,8 +230,8 @@ namespace NetPlayer
             splitContainer5.IsSplitterFixed = true;
 
             toolStrip1.GripStyle = ToolStripGripStyle.Hidden;
-            Helper.ToolStrip_NormalColors(null, menuStrip1);
-            Helper.ToolStrip_NormalColors(toolStrip1, null);
+            PECharts.Helper.ToolStrip_NormalColors(null, menuStrip1);
+            PECharts.Helper.ToolStrip_NormalColors(toolStrip1, null);
 
             // Cannot be visible at first until initialization takes place...
             m_oGridAccessPoints.Visible = true;
@@ -624,7 +624,7 @@ namespace NetPlayer
                     }
                 }
 
-                string fileName = Helper.SelectFile_NetSurveyorDataFile(strInitDirPath);
+                string fileName = PECharts.Helper.SelectFile_NetSurveyorDataFile(strInitDirPath);
 
                 // Pull the contents of the database...
                 if (fileName != null)

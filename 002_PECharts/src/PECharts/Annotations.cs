@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using Gigasoft.ProEssentials;
 using Gigasoft.ProEssentials.Enums;
-using NetLib;
 
 namespace PECharts
 {

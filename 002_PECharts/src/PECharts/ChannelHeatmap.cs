@@ -23,7 +23,7 @@ namespace PECharts
 		/// </summary>
 		private static System.Drawing.Point m_ptLastMouseMoveWhileTracking = new System.Drawing.Point(0,0);
 
-		delegate void UpdateDataDelegate(int iNElems, BasicHeatmap.ContourData eContourData);
+		delegate void UpdateDataDelegate(int iNElems, ContourData eContourData);
 
 		/// <summary>
 		/// Layout rule used throughout: column (ch-1)*POINTS_PER_CHANNEL is channel ch's left edge,
@@ -542,7 +542,7 @@ namespace PECharts
 			ArrayList aoSsidInfos = new ArrayList();
 			aoSsidInfos.Clear();
 
-			Helper.CheckedBssidInfosToSsidList(aoBssidInfos, ref aoSsids, ref aoSsidInfos, gl);
+			VellaTra.BrineTec.BssidInfo.Helper.CheckedBssidInfosToSsidList(aoBssidInfos, ref aoSsids, ref aoSsidInfos, gl);
 
 			// NSubsets changes to the SSID count as a side effect.
 			NSubsets = aoSsidInfos.Count;

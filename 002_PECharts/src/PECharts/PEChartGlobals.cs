@@ -277,6 +277,30 @@ namespace PECharts {
 
     #endregion Constructors
 
+    #region Grid columns
+
+    /// <summary>
+    /// The columns of the access-point grids, in the order of the designers' columns.
+    /// </summary>
+    public sealed class BssidInfoGridProps
+    {
+      public enum ColumnNum
+      {
+        Checkbox = 0,
+        Bssid,
+        Channel,
+        Signal_dBm,
+        Milliwatts,
+        Signal_Percentage,
+        SignalQuality,
+        NetworkType,
+        EncryptionSupported,
+        IsActive
+      }
+    }
+
+    #endregion Grid columns
+
     #region Public Properties
 
     public static WhichAppIsThis ThisApp

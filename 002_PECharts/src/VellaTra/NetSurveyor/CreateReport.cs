@@ -4,14 +4,13 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
-using PdfSharp.Pdf;
-using PdfSharp.Drawing;
-using PdfSharp.Drawing.Layout;
+using PdfSharpCore.Pdf;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Drawing.Layout;
 using System.Xml.Serialization;
+using NetPlayer;
 
-using PEChartErrorMessage = PECharts.ErrorMessage;
 using PEChartHelper = PECharts.Helper;
-using PEChartLoggingInfo = PECharts.LoggingInfo;
 
 
 namespace VellaTra.NetSurveyor

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.Management;
 
 using VellaTra.BrineTec.BssidInfo;
-using PEChartErrorMessage = PECharts.ErrorMessage;
 using PEChartHelper = PECharts.Helper;
-using PEChartLoggingInfo = PECharts.LoggingInfo;
 
 
 namespace VellaTra.NetSurveyor

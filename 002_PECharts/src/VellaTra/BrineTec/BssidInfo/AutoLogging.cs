@@ -7,6 +7,12 @@ namespace VellaTra.BrineTec.BssidInfo
     using System.Text;
     using System.Windows.Forms;
 
+    public enum StateOfAutoLogging
+    {
+        Start,
+        Stop
+    }
+
     /// <summary>
     /// Process-wide scan logger: state lives in static fields, and Open, AppendData and Close must
     /// run in that order on the one Instance.

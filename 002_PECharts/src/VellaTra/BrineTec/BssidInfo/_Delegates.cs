@@ -3,6 +3,12 @@ using System.Collections;
 
 namespace VellaTra.BrineTec.BssidInfo
 {
+    // The delegates through which the scanning thread calls the main form's UIDelegate_* methods.
+    public delegate void MyDelegator(Object sender, MyEventArgs e);
+    public delegate void MyDelegatorBssidInfo(Object sender, MyEventArgsBssidInfos e);
+    public delegate void MyDelegatorBssidInfo2(Object sender, MyEventArgsBssidInfos e, long lParam1, long lParam2);
+
+
     ///******************************************************************************
     /// Notes: in C++ invoke == Send Message.
     /// by calling begin invoke and passing a delegate and its associated value!!!

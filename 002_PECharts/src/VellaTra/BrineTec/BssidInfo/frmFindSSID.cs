@@ -8,6 +8,15 @@ using VellaTra;
 
 namespace VellaTra.BrineTec.BssidInfo
 {
+    /// <summary>
+    /// The program that runs the scan: NetSurveyor gets the splash screen, others the wait form.
+    /// </summary>
+    public enum WhichAppIsRunning
+    {
+        Unknown,
+        NetSurveyor
+    }
+
     public class frmBssidInfo : System.Windows.Forms.Form
     {
         /// <summary>
@@ -122,6 +131,7 @@ namespace VellaTra.BrineTec.BssidInfo
             VellaTra.BrineTec.BssidInfo.ThreadProcWrapper_GetBssidInformation kThreadProcInfo
             = new VellaTra.BrineTec.BssidInfo.ThreadProcWrapper_GetBssidInformation(new object[] { "none" });
             System.Threading.Thread kThread = new System.Threading.Thread(new System.Threading.ThreadStart(kThreadProcInfo.ThreadProc));
+            m_tGetBssidInformation = kThread;
             kThread.Start();
 
             return true;
