@@ -61,6 +61,7 @@ namespace VellaTra.NetSurveyor
         public static ArrayList m_astrBssidsToHide_Main;
         public static ArrayList m_astrChannelsToHide_Main;
         private static bool m_bNewDataIsAvailable;
+        private static bool m_bIsLoaded;
 
         // Window Messages.
         private enum MouseMessages
@@ -553,6 +554,9 @@ namespace VellaTra.NetSurveyor
             int iScreenWidth = rectWorkingArea.Width;
             int iScreenHeight = Screen.PrimaryScreen.WorkingArea.Height;
 
+            // The handle was made in the constructor, before the form was shown; under Mono the
+            // form is then not yet marked created, and controls made visible here would get no window.
+            CreateControl();
             splitContainer1.Visible = true;
             glacialAPs.ItemHeight = 22;
 
@@ -645,6 +649,11 @@ namespace VellaTra.NetSurveyor
 
         private void frmMain_Load(object sender, System.EventArgs e)
         {
+            // Mono raises Load again when the handle is made anew (MakeVisibleFirstTime); the
+            // form is set up, and the adapter search started, once.
+            if (m_bIsLoaded)
+                return;
+            m_bIsLoaded = true;
             HandlePanelLogic();
 
             splitContainer1.BorderStyle = BorderStyle.None;

@@ -18,7 +18,6 @@ namespace VellaTra.BrineTec.BssidInfo
             MaximizeBox = false;
             MinimizeBox = false;
             ShowInTaskbar = false;
-            TopMost = true;
             ClientSize = new Size(420, 150);
 
             Label lblMessage = new Label();

@@ -22,7 +22,6 @@ namespace VellaTra.BrineTec.BssidInfo
             MaximizeBox = false;
             MinimizeBox = false;
             ShowInTaskbar = false;
-            TopMost = true;
             ClientSize = new Size(460, 200);
 
             m_lstAdapters.SetBounds(12, 12, 436, 140);
