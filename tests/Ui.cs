@@ -103,6 +103,7 @@ namespace Tests
             do
             {
                 Application.DoEvents();
+                Application.RaiseIdle(EventArgs.Empty);     // as the message loop does when it runs dry
                 Thread.Sleep(5);
             } while (watch.ElapsedMilliseconds < iMilliseconds);
         }
