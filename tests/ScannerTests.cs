@@ -12,8 +12,18 @@ namespace Tests
     /// <summary>
     /// The scanner's jobs, on one main form started as Program.Main starts it, in its demo mode.
     /// </summary>
-    public class ScannerTests
+    public class ScannerTests : IClassFixture<ScannerTests.ScanThread>
     {
+        /// <summary>Ends the scanning thread after the scanner's tests, as closing the program does.</summary>
+        public class ScanThread : IDisposable
+        {
+            public void Dispose()
+            {
+                if (frmBssidInfo.m_tGetBssidInformation != null)
+                    frmBssidInfo.m_tGetBssidInformation.Abort();
+            }
+        }
+
         private static frmMain s_form;
 
         /// <summary>Builds and shows the main form once; the no-adapter question is answered Yes.</summary>
