@@ -269,6 +269,10 @@ namespace VellaTra.NetSurveyor
 
             // The handler is kept in a field so FormClosed can remove the same delegate from
             // Application.Idle.
+            // Under Mono the main form's window keeps the disabled state that it was made with
+            // (the designer starts the form disabled), so it is made anew once the form is enabled.
+            EnabledChanged += delegate { if (Enabled) RecreateHandle(); };
+
             idleEventHandler = new System.EventHandler(OnIdle);
             Application.Idle += idleEventHandler;
             m_bIsFormClosing = false;

@@ -18,10 +18,11 @@ namespace VellaTra.BrineTec.BssidInfo
             Text = strAppName + " :: Recording";
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.Manual;
-            Location = new Point(20, 20);
             ShowInTaskbar = false;
             TopMost = true;
             ClientSize = new Size(360, 70);
+            Rectangle rectWorkingArea = Screen.PrimaryScreen.WorkingArea;
+            Location = new Point(rectWorkingArea.Right - Width - 20, rectWorkingArea.Bottom - Height - 20);
 
             m_lblStatus.Dock = DockStyle.Fill;
             m_lblStatus.TextAlign = ContentAlignment.MiddleLeft;
