@@ -574,7 +574,11 @@ namespace Gigasoft.ProEssentials
                 {
                     m_owner.Render(g, bitmap.Size, 0);
                 }
-                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                // Through a managed stream, so that the path is taken as the caller's file API takes it.
+                using (System.IO.FileStream stream = new System.IO.FileStream(path, System.IO.FileMode.Create))
+                {
+                    bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                }
             }
         }
     }

@@ -80,5 +80,136 @@ namespace Tests
                 Assert.Equal(Convert.ToDouble(oFirst.Rssi), pego.PeData.Y[0, Convert.ToInt32(oFirst.Channel) - 1]);
             });
         }
+
+        [Fact]
+        public void LoggingRecordsScansThatThePlayerReadsBack()
+        {
+            Ui.Run(delegate
+            {
+                Scanner();
+                Assert.True(AutoLogging.ComputeFreeDiskSpace() > 0);
+
+                Ui.Click(s_form, "btnStartRecording");
+                Assert.True(AutoLogging.IsRecording());
+                Assert.Contains(Ui.OpenForms(), form => form is frmAutoLogger);
+                NextScan();
+                NextScan();
+                Ui.Click(s_form, "btnStopRecording");
+                Assert.False(AutoLogging.IsRecording());
+                Assert.True(Ui.FindItem(s_form, "btnSaveRecording").Enabled);
+
+                ArrayList aoScanLines = new ArrayList();
+                Label lblStatus = new Label();
+                Assert.True(LogReader.GetScans_DataFile(AutoLogging.AutoLogFullPathname, ref lblStatus, null, ref aoScanLines));
+                Assert.True(aoScanLines.Count >= 2);
+                Assert.Equal(frmMain.GridAccessPoints.Items.Count, LogReader.BssidInfos.Count);
+            });
+        }
+
+        [Fact]
+        public void ReportHoldsTheTableAndSixCharts()
+        {
+            Ui.Run(delegate
+            {
+                Scanner();
+                string strReport = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
+                new CreateReport(strReport, frmMain.GridAccessPoints);
+
+                Assert.True(File.Exists(ChartsToFile.PngFilenameChannelUsage));
+                Assert.True(File.Exists(ChartsToFile.PngFilenameChannelSpectrogram));
+                PdfSharpCore.Pdf.PdfDocument oReport = PdfSharpCore.Pdf.IO.PdfReader.Open(strReport, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.Import);
+                Assert.Equal(7, oReport.PageCount);
+            });
+        }
+
+        [Fact]
+        public void SortItemsReorderTheGrid()
+        {
+            Ui.Run(delegate
+            {
+                Scanner();
+                Ui.Click(s_form, "btnSortByChannel");
+                NextScan();
+                System.Collections.Generic.List<string> astrChannels = GridColumn(2);
+                for (int i = 1; i < astrChannels.Count; i++)
+                    Assert.True(int.Parse(astrChannels[i - 1]) <= int.Parse(astrChannels[i]));
+
+                Ui.Click(s_form, "btnSortAlphabetically");
+                NextScan();
+                System.Collections.Generic.List<string> astrSsids = GridColumn(0);
+                System.Collections.Generic.List<string> astrSorted = new System.Collections.Generic.List<string>(astrSsids);
+                astrSorted.Sort(StringComparer.OrdinalIgnoreCase);
+                Assert.Equal(astrSorted, astrSsids);
+            });
+        }
+
+        [Fact]
+        public void UncheckedAccessPointsLeaveTheCharts()
+        {
+            Ui.Run(delegate
+            {
+                Scanner();
+                Ui.Call(s_form, "btnUnselectAll_Click", null, null);     // the grid's right-click Uncheck All
+                NextScan();
+                Assert.Equal(0, ChartsToFile.PegoChannelUsage.PeData.Subsets);
+
+                Ui.Call(s_form, "btnSelectAll_Click", null, null);       // Check All
+                NextScan();
+                Assert.Equal(frmMain.GridAccessPoints.Items.Count, ChartsToFile.PegoChannelUsage.PeData.Subsets);
+            });
+        }
+
+        [Fact]
+        public void ChartButtonsPauseAndReset()
+        {
+            Ui.Run(delegate
+            {
+                Scanner();
+                Ui.Click(s_form, "btnHeatmap");
+                Assert.True(ChartsToFile.PesgoHeatmap.Visible);
+                Assert.False(ChartsToFile.PegoChannelUsage.Visible);
+                Assert.False(Ui.FindItem(s_form, "btnHeatmap").Enabled);
+
+                Ui.Click(s_form, "btnPause");
+                Assert.True(frmBssidInfo.m_bPauseBssidScanning);
+                Ui.Click(s_form, "btnPause");
+                Assert.False(frmBssidInfo.m_bPauseBssidScanning);
+
+                Ui.Click(s_form, "btnResetCharts");
+                Assert.Equal(0, frmMain.GridAccessPoints.Items.Count);
+                NextScan();
+                Assert.True(frmMain.GridAccessPoints.Items.Count > 0);
+            });
+        }
+
+        [Fact]
+        public void HeatmapScaleDialogSetsTheScaling()
+        {
+            Ui.Run(delegate
+            {
+                Scanner();
+                PECharts.ChannelHeatmap oHeatmap = (PECharts.ChannelHeatmap)Ui.Field(s_form, "m_ContourMap");
+                frmHeatmapScale frm = new frmHeatmapScale(oHeatmap);
+                frm.Show();
+                TrackBar track = null;
+                foreach (Control control in frm.Controls)
+                    if (control is TrackBar) track = (TrackBar)control;
+                track.Value = 25;
+                ((Button)frm.AcceptButton).PerformClick();
+                Assert.Equal(2.5f, oHeatmap.HeatmapSliderScalingFactor);
+                frm.Close();
+            });
+        }
+
+        [Fact]
+        public void DialogsOfTheMenusOpen()
+        {
+            Ui.Run(delegate
+            {
+                Scanner();
+                Assert.Contains("Demo mode", Ui.ShownText(delegate { Ui.Click(s_form, "btnViewAdapterInformation"); }));
+                Assert.Contains("Version 1.1.0", Ui.ShownText(delegate { Ui.Click(s_form, "btnAboutNetSurveyor"); }));
+            });
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using VellaTra.BrineTec.BssidInfo;
@@ -80,6 +81,9 @@ namespace Tests
             }
         }
 
+        /// <summary>The texts of the last message dialog answered.</summary>
+        private static string s_strDialogText = "";
+
         private static void AnswerDialogs()
         {
             foreach (Form form in new List<Form>(OpenForms()))
@@ -87,8 +91,32 @@ namespace Tests
                 if (form.Modal && form is frmSelectAdapter)
                     form.DialogResult = DialogResult.OK;
                 else if (form.Modal && form is frmMessage)
+                {
+                    s_strDialogText = form.Text;
+                    foreach (Control control in form.Controls)
+                        s_strDialogText += "\n" + control.Text;
                     form.DialogResult = form.AcceptButton == form.CancelButton ? DialogResult.OK : Answer;
+                }
             }
+        }
+
+        /// <summary>Runs a step that shows a message dialog, and gives back what the dialog showed.</summary>
+        public static string ShownText(Action step)
+        {
+            s_strDialogText = "";
+            step();
+            return s_strDialogText;
+        }
+
+        /// <summary>Calls a handler of the form's own, as its menu or control would.</summary>
+        public static object Call(object target, string strMethod, params object[] args)
+        {
+            return target.GetType().GetMethod(strMethod, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        public static object Field(object target, string strField)
+        {
+            return target.GetType().GetField(strField, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
         }
 
         public static IEnumerable<Form> OpenForms()
