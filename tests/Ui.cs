@@ -81,6 +81,9 @@ namespace Tests
             }
         }
 
+        /// <summary>The file name that the next file dialog is answered with (null: cancel).</summary>
+        public static string FileName = null;
+
         /// <summary>The texts of the last message dialog answered.</summary>
         private static string s_strDialogText = "";
 
@@ -97,7 +100,35 @@ namespace Tests
                         s_strDialogText += "\n" + control.Text;
                     form.DialogResult = form.AcceptButton == form.CancelButton ? DialogResult.OK : Answer;
                 }
+                else if (form.Modal && form.GetType().Assembly == typeof(Form).Assembly)
+                {
+                    // A file dialog: the name is typed into its file name box and Open / Save pressed.
+                    ComboBox boxName = FindNameBox(form);
+                    Button btnAccept = (Button)form.AcceptButton;
+                    if (FileName == null || boxName == null || btnAccept == null)
+                    {
+                        form.DialogResult = DialogResult.Cancel;
+                        continue;
+                    }
+                    boxName.Text = FileName;
+                    FileName = null;
+                    btnAccept.PerformClick();
+                }
             }
+        }
+
+        private static ComboBox FindNameBox(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ComboBox box = control as ComboBox;
+                if (box != null && box.DropDownStyle == ComboBoxStyle.DropDown)
+                    return box;
+                box = FindNameBox(control);
+                if (box != null)
+                    return box;
+            }
+            return null;
         }
 
         /// <summary>Runs a step that shows a message dialog, and gives back what the dialog showed.</summary>

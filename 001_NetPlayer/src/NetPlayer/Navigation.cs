@@ -180,22 +180,22 @@ namespace NetPlayer
          // now move the history vertical bar the correct distance along the time graph
          m_ContourMap.UpdateHistoryTracking(frmMain.IsMouseBeingDragged, iUseThisGraphPos);
          GridCtrl.GlacialList gridA1 = frmMain.GridAccessPoints;
-         NetPlayerBssidGrid.UpdateBeaconStrengths(gridA1, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_ContourMap.HistoryTracker);
+         NetPlayerBssidGrid.UpdateBeaconStrengths(gridA1, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_ContourMap.HistoryTracker - 1);
 			
 		}
       else if (m_TimecourseChannels.IsVisible)
       { 
 			frmMain.TimecourseChannels.UpdateHistoryTracking(frmMain.IsMouseBeingDragged, iUseThisGraphPos);
          GridCtrl.GlacialList gridA2 = frmMain.GridAccessPoints;
-         // This chart's tracker is one past the grid position, so one is removed but the result is
-         // kept at least 1.
-         NetPlayerBssidGrid.UpdateBeaconStrengths(gridA2, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, Math.Max(1, m_TimecourseChannels.HistoryTracker - 1));
+         // Each chart's tracker counts scans from 1, as its time label does, so one is removed
+         // for the zero-based scan column.
+         NetPlayerBssidGrid.UpdateBeaconStrengths(gridA2, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_TimecourseChannels.HistoryTracker - 1);
       }
       else if (m_TimecourseAPs.IsVisible)
       { 
 			m_TimecourseAPs.UpdateHistoryTracking(frmMain.IsMouseBeingDragged, iUseThisGraphPos);
          GridCtrl.GlacialList gridA3 = frmMain.GridAccessPoints;
-         NetPlayerBssidGrid.UpdateBeaconStrengths(gridA3, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_TimecourseAPs.HistoryTracker);
+         NetPlayerBssidGrid.UpdateBeaconStrengths(gridA3, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_TimecourseAPs.HistoryTracker - 1);
       }
 		return true;
       }// end OnTrackerAndGridChange
