@@ -399,6 +399,7 @@ namespace Gigasoft.ProEssentials
         private readonly PeChartControl m_owner;
         private bool m_horzScrollBar;
         private int m_horzScrollPos;
+        private int m_pointsToGraph;
 
         internal PeUserInterfaceScrollbar(PeChartControl owner)
         {
@@ -433,7 +434,16 @@ namespace Gigasoft.ProEssentials
         public bool VertScrollBar { get; set; }
         public int DegreeOfRotation { get; set; }
         public int ViewingHeight { get; set; }
-        public int PointsToGraph { get; set; }
+        public int PointsToGraph
+        {
+            get { return m_pointsToGraph; }
+            set
+            {
+                m_pointsToGraph = value;
+                m_owner.SyncScrollBar();
+            }
+        }
+
         public PointsToGraphInit PointsToGraphInit { get; set; }
         public bool ScrollingHorzZoom { get; set; }
         public bool ScrollingVertZoom { get; set; }

@@ -341,7 +341,7 @@ namespace Gigasoft.ProEssentials
             return m_horzScrollBar.Visible ? m_horzScrollBar.Height : 0;
         }
 
-        /// <summary>Shows or hides the bar per Scrollbar.HorzScrollBar and moves it to HorzScrollPos.</summary>
+        /// <summary>Shows or hides the bar per Scrollbar.HorzScrollBar / PointsToGraph and moves it to HorzScrollPos.</summary>
         internal void SyncScrollBar()
         {
             if (IsDisposed)
@@ -361,9 +361,11 @@ namespace Gigasoft.ProEssentials
                 m_horzScrollBar.Maximum = max;
             }
             m_horzScrollBar.Value = Math.Max(0, Math.Min(bar.HorzScrollPos, max));
-            if (m_horzScrollBar.Visible != bar.HorzScrollBar)
+            // Also shown where the chart is set to graph fewer points than it holds.
+            bool bShow = bar.HorzScrollBar || (bar.PointsToGraph > 0 && bar.PointsToGraph < PeData.Points);
+            if (m_horzScrollBar.Visible != bShow)
             {
-                m_horzScrollBar.Visible = bar.HorzScrollBar;
+                m_horzScrollBar.Visible = bShow;
                 Invalidate();
             }
         }

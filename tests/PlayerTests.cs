@@ -117,5 +117,84 @@ namespace Tests
                 Assert.Equal("-" + (40 + PEChartGlobals.FirstScanHeatMap % 50), Cell(0, 3));
             });
         }
+
+        [Fact]
+        public void CheckingAccessPointsRecomputesTheChannelSums()
+        {
+            Ui.Run(delegate
+            {
+                Open(LogReaderTests.Log);
+                GlacialList gl = NetPlayer.frmMain.GridAccessPoints;
+                gl.Items[1].SubItems[0].Checked = false;                // a click on beta's check box
+                Ui.Call(s_form, "glacialAPs_Click", gl, EventArgs.Empty);
+                int[] aiFirstScan = (int[])PEChartGlobals.ListOfCurrentScans[0];
+                Assert.Equal(0, aiFirstScan[5]);
+                Assert.Equal(BssidInfo.Convert_dBm_To_Percent(-60), aiFirstScan[0]);
+                Assert.True(s_form.TimerChannelHeatmap.Enabled);
+
+                Ui.Call(s_form, "btnSelectAll_Click", null, null);       // the grid's right-click Check All
+                Assert.Equal(BssidInfo.Convert_dBm_To_Percent(-75), ((int[])PEChartGlobals.ListOfCurrentScans[0])[5]);
+            });
+        }
+
+        [Fact]
+        public void ChartButtonsAndTheScrollBarMoveTheTracker()
+        {
+            Ui.Run(delegate
+            {
+                Open(LongLog(600));
+                Ui.Click(s_form, "btnTimecourseChannels");
+                Assert.True(NetPlayer.frmMain.TimecourseChannels.IsVisible);
+                Assert.False(NetPlayer.frmMain.ContourMap.IsVisible);
+                Ui.Pump(300);
+
+                // The channel timecourse graphs fewer points than it holds, so it has a scroll bar.
+                Gigasoft.ProEssentials.Pego pego = (Gigasoft.ProEssentials.Pego)Ui.Field(s_form, "Pego1_TimecourseChannels");
+                HScrollBar bar = null;
+                foreach (Control control in pego.Controls)
+                    if (control is HScrollBar) bar = (HScrollBar)control;
+                Assert.True(bar.Visible);
+                int iBefore = NetPlayer.frmMain.TimecourseChannels.HistoryTracker;
+                Ui.Call(bar, "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbPosition, bar.Value + 3));
+                Assert.NotEqual(iBefore, NetPlayer.frmMain.TimecourseChannels.HistoryTracker);
+                Assert.Equal("-" + (40 + (NetPlayer.frmMain.TimecourseChannels.HistoryTracker - 1) % 50), Cell(0, 3));
+
+                Ui.Click(s_form, "btnHeatmap");
+                Assert.True(NetPlayer.frmMain.ContourMap.IsVisible);
+            });
+        }
+
+        [Fact]
+        public void ReportHoldsTheTableAndThreeCharts()
+        {
+            Ui.Run(delegate
+            {
+                Open(LogReaderTests.Log);
+                string strReport = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
+                NetPlayer.ChartsToFile.SaveAllChartsToFile();
+                new NetPlayer.CreateReport(strReport, NetPlayer.frmMain.GridAccessPoints);
+                PdfSharpCore.Pdf.PdfDocument oReport = PdfSharpCore.Pdf.IO.PdfReader.Open(strReport, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.Import);
+                Assert.Equal(4, oReport.PageCount);
+            });
+        }
+
+        [Fact]
+        public void MenusShowScanInfoAboutAndRescale()
+        {
+            Ui.Run(delegate
+            {
+                Open(LogReaderTests.Log);
+                string strInfo = Ui.ShownText(delegate { Ui.Click(s_form, "btnScanInfo"); });
+                Assert.Contains("Total Number of Sweeps (i.e. Scans): 3", strInfo);
+                Assert.Contains("Application ID: 1733", strInfo);
+                Assert.Contains("Version 1.1.0", Ui.ShownText(delegate { Ui.Click(s_form, "btnAboutNetSurveyor"); }));
+
+                frmHeatmapScale frm = new frmHeatmapScale(NetPlayer.frmMain.ContourMap);
+                frm.Show();
+                ((Button)frm.AcceptButton).PerformClick();
+                Assert.Equal(1.0f, NetPlayer.frmMain.ContourMap.HeatmapSliderScalingFactor);
+                frm.Close();
+            });
+        }
     }
 }

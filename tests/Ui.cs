@@ -100,6 +100,12 @@ namespace Tests
                         s_strDialogText += "\n" + control.Text;
                     form.DialogResult = form.AcceptButton == form.CancelButton ? DialogResult.OK : Answer;
                 }
+                else if (form.Modal && form.GetType().Assembly != typeof(Form).Assembly && form.GetType().Name != "frmReadingDataFile")
+                {
+                    // Another dialog of the programs': what it shows is kept, and it is closed.
+                    s_strDialogText = Texts(form);
+                    form.DialogResult = DialogResult.OK;
+                }
                 else if (form.Modal && form.GetType().Assembly == typeof(Form).Assembly)
                 {
                     // A file dialog: the name is typed into its file name box and Open / Save pressed.
@@ -115,6 +121,14 @@ namespace Tests
                     btnAccept.PerformClick();
                 }
             }
+        }
+
+        private static string Texts(Control parent)
+        {
+            string strTexts = parent.Text;
+            foreach (Control control in parent.Controls)
+                strTexts += "\n" + Texts(control);
+            return strTexts;
         }
 
         private static ComboBox FindNameBox(Control parent)

@@ -94,14 +94,14 @@ namespace NetPlayer
                 iY = 10;
                 foreach (GLItem item in gl.Items)
                 {
-                    // These are list column indexes 0, 1, 2, 3, 6 and 8. If the list's columns are
-                    // reordered, the report columns change too.
+                    // These are list column indexes 0, 1, 2, 3, 5 and 7 of the player's grid. If the
+                    // list's columns are reordered, the report columns change too.
                     string strSsid = item.SubItems[0].Text.ToString();
                     string strBssid = item.SubItems[1].Text.ToString();
                     string strChannel = item.SubItems[2].Text.ToString();
                     string strStrength = item.SubItems[3].Text.ToString();
-                    string strQuality = item.SubItems[6].Text.ToString();
-                    string strEncryption = item.SubItems[8].Text.ToString();
+                    string strQuality = item.SubItems[5].Text.ToString();
+                    string strEncryption = item.SubItems[7].Text.ToString();
 
                     // The widths 16, 18, 3, 4, 10 and 6 set the column layout. Change them
                     // together with the header text passed to BeginBox.
