@@ -134,7 +134,8 @@ namespace Tests
                 for (int i = 1; i < astrChannels.Count; i++)
                     Assert.True(int.Parse(astrChannels[i - 1]) <= int.Parse(astrChannels[i]));
 
-                Ui.Click(s_form, "btnSortAlphabetically");
+                // A click on the SSID column's header sorts alphabetically.
+                Ui.Call(s_form, "glacialAPs_ColumnClickedEvent", frmMain.GridAccessPoints, new ClickEventArgs(0));
                 NextScan();
                 System.Collections.Generic.List<string> astrSsids = GridColumn(0);
                 System.Collections.Generic.List<string> astrSorted = new System.Collections.Generic.List<string>(astrSsids);
@@ -156,6 +157,20 @@ namespace Tests
                 Ui.Call(s_form, "btnSelectAll_Click", null, null);       // Check All
                 NextScan();
                 Assert.Equal(frmMain.GridAccessPoints.Items.Count, ChartsToFile.PegoChannelUsage.PeData.Subsets);
+            });
+        }
+
+        [Fact]
+        public void RefreshSnapshotZeroesTheDifferentials()
+        {
+            Ui.Run(delegate
+            {
+                Scanner();
+                NextScan();
+                Ui.Call(s_form, "btnRefreshSnapshot_Click", null, null);     // the differential chart's right-click Refresh Snapshot
+                Ui.Pump(300);
+                foreach (BssidInfo oBssidInfo in frmMain.m_aoBssidInfos_LKG)
+                    Assert.Equal("0", oBssidInfo.RssiDifferential);
             });
         }
 
@@ -209,6 +224,38 @@ namespace Tests
                 Scanner();
                 Assert.Contains("Demo mode", Ui.ShownText(delegate { Ui.Click(s_form, "btnViewAdapterInformation"); }));
                 Assert.Contains("Version 1.1.0", Ui.ShownText(delegate { Ui.Click(s_form, "btnAboutNetSurveyor"); }));
+            });
+        }
+
+        /// <summary>The running players: under Mono each is a mono process whose command line names NetPlayer.exe.</summary>
+        private static System.Collections.Generic.List<System.Diagnostics.Process> Players()
+        {
+            System.Collections.Generic.List<System.Diagnostics.Process> aoPlayers = new System.Collections.Generic.List<System.Diagnostics.Process>();
+            foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
+            {
+                string strCommandLine = "/proc/" + process.Id + "/cmdline";
+                if (File.Exists(strCommandLine) && File.ReadAllText(strCommandLine).Contains("NetPlayer.exe"))
+                    aoPlayers.Add(process);
+            }
+            return aoPlayers;
+        }
+
+        [Fact]
+        public void NetPlayerStartsFromTheScannersFolderWithScanningPaused()
+        {
+            Ui.Run(delegate
+            {
+                Scanner();
+                Ui.Answer = DialogResult.Yes;
+                Ui.Click(s_form, "btnNetPlayer");
+                Assert.True(frmBssidInfo.m_bPauseBssidScanning);
+                Assert.True(Ui.WaitFor(() => Players().Count > 0, 10000), "NetPlayer.exe did not start");
+                Ui.Pump(2000);
+                Assert.True(Players().Count > 0, "NetPlayer.exe ended at its start");
+                foreach (System.Diagnostics.Process player in Players())
+                    player.Kill();
+                Ui.Click(s_form, "btnPause");
+                Assert.False(frmBssidInfo.m_bPauseBssidScanning);
             });
         }
     }
