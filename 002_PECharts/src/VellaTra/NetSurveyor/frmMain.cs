@@ -269,9 +269,7 @@ namespace VellaTra.NetSurveyor
 
             // The handler is kept in a field so FormClosed can remove the same delegate from
             // Application.Idle.
-            // Under Mono the main form's window keeps the disabled state that it was made with
-            // (the designer starts the form disabled), so it is made anew once the form is enabled.
-            EnabledChanged += delegate { if (Enabled) RecreateHandle(); };
+            EnabledChanged += new System.EventHandler(frmMain_EnabledChanged);
 
             idleEventHandler = new System.EventHandler(OnIdle);
             Application.Idle += idleEventHandler;
@@ -680,6 +678,19 @@ namespace VellaTra.NetSurveyor
             timerInitNetSurveyor.Interval = 2000;
             timerInitNetSurveyor.Enabled = true;
         }// frmMain_Load()
+
+        /// <summary>
+        /// Under Mono the main form's window keeps the disabled state that it was made with (the
+        /// designer starts the form disabled), so it is made anew the first time the form is enabled.
+        /// </summary>
+        private void frmMain_EnabledChanged(object sender, System.EventArgs e)
+        {
+            if (Enabled)
+            {
+                EnabledChanged -= new System.EventHandler(frmMain_EnabledChanged);
+                RecreateHandle();
+            }
+        }// frmMain_EnabledChanged()
 
         private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
         {
