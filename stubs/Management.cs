@@ -1,16 +1,13 @@
 // Plain stand-in for the host's WMI API (System.Management), written from this project's callers
 // (MachineInfo.cs, reached from AutoLogging.ComputeFreeDiskSpace). Mono's System.Management throws
 // NotImplementedException, so this answers from this machine instead:
-//  - win32_logicaldisk.deviceid="X:" gives DeviceID, FreeSpace and VolumeSerialNumber of the file
-//    system that holds the given path (or, for a bare drive letter, the program's folder);
-//  - Win32_NetworkAdapterConfiguration lists the interfaces that have a MAC address (IPEnabled,
-//    MacAddress) from System.Net.NetworkInformation;
-//  - any other class gives an empty collection.
+//  - win32_logicaldisk.deviceid="X:" gives DeviceID and FreeSpace of the file system that holds
+//    the given path (or, for a bare drive letter, the program's folder);
+//  - a class (read only by MachineInfo members that no job calls) has no instances.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Net.NetworkInformation;
 using System.Text;
 
 namespace System.Management
@@ -152,68 +149,19 @@ namespace System.Management
         }
     }
 
-    /// <summary>A WMI class. Only Win32_NetworkAdapterConfiguration has instances here.</summary>
+    /// <summary>
+    /// A WMI class. Its instances are read only by MachineInfo members that no job calls, so no
+    /// class has instances here.
+    /// </summary>
     public class ManagementClass
     {
-        private readonly string m_sClass;
-
         public ManagementClass(string sClass)
         {
-            m_sClass = sClass ?? string.Empty;
         }
 
         public ManagementObjectCollection GetInstances()
         {
-            List<ManagementObject> aoObjects = new List<ManagementObject>();
-            if (m_sClass.Equals("Win32_NetworkAdapterConfiguration", StringComparison.OrdinalIgnoreCase))
-            {
-                foreach (Dictionary<string, object> oValues in NetworkAdapters())
-                    aoObjects.Add(new ManagementObject(oValues));
-            }
-            return new ManagementObjectCollection(aoObjects);
-        }
-
-        /// <summary>
-        /// Interfaces with a 6-byte MAC address, so that MacAddress is never null. IPEnabled is true
-        /// for an interface that is up and has a unicast address. MacAddress is "00:1A:2B:3C:4D:5E".
-        /// </summary>
-        private static List<Dictionary<string, object>> NetworkAdapters()
-        {
-            List<Dictionary<string, object>> aoList = new List<Dictionary<string, object>>();
-            NetworkInterface[] aoNics;
-            try
-            {
-                aoNics = NetworkInterface.GetAllNetworkInterfaces();
-            }
-            catch (Exception)
-            {
-                return aoList;
-            }
-
-            foreach (NetworkInterface nic in aoNics)
-            {
-                try
-                {
-                    if (nic.NetworkInterfaceType == NetworkInterfaceType.Loopback)
-                        continue;
-                    byte[] abMac = nic.GetPhysicalAddress().GetAddressBytes();
-                    if (abMac.Length != 6)
-                        continue;
-
-                    bool bIpEnabled = nic.OperationalStatus == OperationalStatus.Up
-                                      && nic.GetIPProperties().UnicastAddresses.Count > 0;
-
-                    Dictionary<string, object> oValues = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-                    oValues["IPEnabled"] = bIpEnabled;
-                    oValues["MacAddress"] = BitConverter.ToString(abMac).Replace('-', ':');
-                    aoList.Add(oValues);
-                }
-                catch (Exception)
-                {
-                    // An interface that can't be read is left out.
-                }
-            }
-            return aoList;
+            return new ManagementObjectCollection(new List<ManagementObject>());
         }
     }
 
@@ -228,22 +176,18 @@ namespace System.Management
             oValues["DeviceID"] = sDeviceId;
             // Space the program can use (quota-aware), in bytes, as a UInt64 like WMI's FreeSpace.
             oValues["FreeSpace"] = (ulong)Math.Max(0L, oDrive.AvailableFreeSpace);
-            oValues["VolumeSerialNumber"] = SerialOf(oDrive);
             return oValues;
         }
 
         /// <summary>
         /// The device id is what MachineInfo passes: a drive letter and ':' ("C:"), or on Linux a
         /// whole path with ':' appended (AutoLogging passes its directory when it has no ':').
-        /// On Windows a letter maps to its drive. Elsewhere a bare letter maps to the file system
-        /// of the program's folder, and a path to the file system that holds it.
+        /// A bare letter maps to the file system of the program's folder, and a path to the file
+        /// system that holds it.
         /// </summary>
         private static DriveInfo FindDrive(string sDeviceId)
         {
             string sId = sDeviceId.EndsWith(":") ? sDeviceId.Substring(0, sDeviceId.Length - 1) : sDeviceId;
-
-            if (Path.DirectorySeparatorChar == '\\')
-                return new DriveInfo(sId.Length == 1 ? sId + ":\\" : sId);
 
             string sTarget = sId.Length <= 1
                 ? AppDomain.CurrentDomain.BaseDirectory
@@ -280,29 +224,6 @@ namespace System.Management
                 }
             }
             return oBest ?? new DriveInfo("/");
-        }
-
-        /// <summary>
-        /// This API gives no volume serial on Linux, so the serial is an FNV-1a hash of the mount
-        /// point and file system format, as 8 hex digits; stable for the same file system.
-        /// </summary>
-        private static string SerialOf(DriveInfo oDrive)
-        {
-            string sKey = oDrive.RootDirectory.FullName;
-            try
-            {
-                sKey += "|" + oDrive.DriveFormat;
-            }
-            catch (Exception)
-            {
-            }
-
-            uint uHash = 2166136261;
-            foreach (char c in sKey)
-            {
-                uHash = unchecked((uHash ^ c) * 16777619);
-            }
-            return uHash.ToString("X8");
         }
     }
 }
