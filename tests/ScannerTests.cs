@@ -102,6 +102,7 @@ namespace Tests
                 Label lblStatus = new Label();
                 Assert.True(LogReader.GetScans_DataFile(AutoLogging.AutoLogFullPathname, ref lblStatus, null, ref aoScanLines));
                 Assert.True(aoScanLines.Count >= 2);
+                Assert.Equal(5000, LogReader.TimeIntervalPerScanMSecs);
                 Assert.Equal(frmMain.GridAccessPoints.Items.Count, LogReader.BssidInfos.Count);
             });
         }

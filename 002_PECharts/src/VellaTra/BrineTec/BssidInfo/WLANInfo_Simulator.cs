@@ -298,6 +298,7 @@ namespace VellaTra.BrineTec.BssidInfo
             }
 
             Helper.DiagWriteLine("Waiting for BSSID List...");
+            WLANInfo.TimeIntervalPerScan = 5000;
 
             // Every known entry is first marked "NO". Entries refreshed below are replaced by new
             // objects marked "YES", so any entry not refreshed in this pass stays inactive instead
