@@ -1,10 +1,13 @@
 // Plain stand-in for the Gigasoft ProEssentials chart controls (a renderer that is not rebuilt),
 // written from this project's callers. Each chart is a Control whose property groups keep what
 // the code sets. It paints a background, the main title and each subset's Y values as a plain
-// polyline; ConvPixelToGraph and PngToFile use that same picture. No axes, legends, zoom, 3-D,
+// polyline; ConvPixelToGraph and PngToFile use that same picture. The float arrays handed over
+// through Api.PEvset are kept per chart, and the heatmaps' and spectrogram's (2135, 2140, 2900)
+// are painted as one coloured cell per point. No axes, legends, contour colour tables, zoom, 3-D,
 // dialogs or export are rebuilt.
 
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Threading;
@@ -21,6 +24,16 @@ namespace Gigasoft.ProEssentials
     public abstract class PeChartControl : Control
     {
         private static int s_lastHObject;
+
+        private static readonly Dictionary<int, PeChartControl> s_charts = new Dictionary<int, PeChartControl>();
+
+        private static readonly Color[] s_cellColors =
+        {
+            Color.Black, Color.Blue, Color.Lime, Color.Yellow, Color.Red
+        };
+
+        /// <summary>The arrays given to Api.PEvset, by property number.</summary>
+        private readonly Dictionary<int, float[]> m_vsetData = new Dictionary<int, float[]>();
 
         private static readonly Color[] s_defaultSubsetColors =
         {
@@ -46,6 +59,10 @@ namespace Gigasoft.ProEssentials
             PeConfigure = new PeConfigure();
             PeSpecial = new PeSpecial(Interlocked.Increment(ref s_lastHObject));
             PeFont = new PeFont();
+            lock (s_charts)
+            {
+                s_charts[PeSpecial.HObject] = this;
+            }
 
             m_horzScrollBar = new HScrollBar();
             m_horzScrollBar.Dock = DockStyle.Bottom;
@@ -76,6 +93,51 @@ namespace Gigasoft.ProEssentials
         internal virtual bool XIsPointNumber
         {
             get { return false; }
+        }
+
+        /// <summary>
+        /// The property of the array that places a cell vertically, and of the one that colours it.
+        /// A flat chart's Y data (2140) is its vertical position and its Z data (2900) the value.
+        /// </summary>
+        internal virtual int CellRowProperty
+        {
+            get { return 2140; }
+        }
+
+        internal virtual int CellValueProperty
+        {
+            get { return 2900; }
+        }
+
+        internal static PeChartControl FromHObject(int hObject)
+        {
+            PeChartControl chart;
+            lock (s_charts)
+            {
+                s_charts.TryGetValue(hObject, out chart);
+            }
+            return chart;
+        }
+
+        /// <summary>Keeps a copy of the first count values, as the chart does with the array it is given.</summary>
+        internal void KeepArray(int property, float[] data, int count)
+        {
+            float[] kept = new float[Math.Max(0, Math.Min(count, data.Length))];
+            Array.Copy(data, kept, kept.Length);
+            lock (m_vsetData)
+            {
+                m_vsetData[property] = kept;
+            }
+            Repaint();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            lock (s_charts)
+            {
+                s_charts.Remove(PeSpecial.HObject);
+            }
+            base.Dispose(disposing);
         }
 
         /// <summary>Raises the chart's own PeHorzScroll event, where it has one.</summary>
@@ -147,6 +209,7 @@ namespace Gigasoft.ProEssentials
             {
                 g.DrawRectangle(frame, plot.X, plot.Y, plot.Width, plot.Height);
             }
+            PaintCells(g, plot);
 
             int subsets = Math.Max(0, PeData.Subsets);
             int points = Math.Max(0, PeData.Points);
@@ -186,6 +249,68 @@ namespace Gigasoft.ProEssentials
                 }
             }
             g.Restore(state);
+        }
+
+        /// <summary>
+        /// Paints one cell per point kept from Api.PEvset: X (2135) and the row array place it,
+        /// the value array colours it, each scaled to its own range. The positions are whole
+        /// numbers (columns, sweeps, channels), one cell per step.
+        /// </summary>
+        private void PaintCells(Graphics g, RectangleF plot)
+        {
+            float[] xs, rows, values;
+            lock (m_vsetData)
+            {
+                if (!m_vsetData.TryGetValue(2135, out xs) || !m_vsetData.TryGetValue(CellRowProperty, out rows)
+                    || !m_vsetData.TryGetValue(CellValueProperty, out values))
+                {
+                    return;
+                }
+            }
+            int n = Math.Min(xs.Length, Math.Min(rows.Length, values.Length));
+            if (n == 0)
+            {
+                return;
+            }
+            double xMin, xMax, rowMin, rowMax, valueMin, valueMax;
+            ArrayRange(xs, n, out xMin, out xMax);
+            ArrayRange(rows, n, out rowMin, out rowMax);
+            ArrayRange(values, n, out valueMin, out valueMax);
+            float cellWidth = (float)(plot.Width / (xMax - xMin + 1));
+            float cellHeight = (float)(plot.Height / (rowMax - rowMin + 1));
+
+            GraphicsState state = g.Save();
+            g.SetClip(plot);
+            using (SolidBrush brush = new SolidBrush(Color.Black))
+            {
+                for (int i = 0; i < n; i++)
+                {
+                    brush.Color = CellColor(valueMax > valueMin ? (values[i] - valueMin) / (valueMax - valueMin) : 0);
+                    g.FillRectangle(brush, plot.Left + (float)(xs[i] - xMin) * cellWidth,
+                        plot.Bottom - (float)(rows[i] - rowMin + 1) * cellHeight, cellWidth, cellHeight);
+                }
+            }
+            g.Restore(state);
+        }
+
+        private static void ArrayRange(float[] data, int n, out double min, out double max)
+        {
+            min = double.MaxValue;
+            max = double.MinValue;
+            for (int i = 0; i < n; i++)
+            {
+                Widen(data[i], ref min, ref max);
+            }
+        }
+
+        /// <summary>Black, blue, green, yellow, red for 0 to 1.</summary>
+        private static Color CellColor(double t)
+        {
+            double position = Math.Max(0, Math.Min(1, t)) * (s_cellColors.Length - 1);
+            int stop = Math.Min((int)position, s_cellColors.Length - 2);
+            double f = position - stop;
+            Color from = s_cellColors[stop], to = s_cellColors[stop + 1];
+            return Color.FromArgb((int)(from.R + (to.R - from.R) * f), (int)(from.G + (to.G - from.G) * f), (int)(from.B + (to.B - from.B) * f));
         }
 
         private Color PaintBackground(Graphics g, Rectangle bounds)
@@ -442,9 +567,20 @@ namespace Gigasoft.ProEssentials
         }
     }
 
-    /// <summary>3-D chart; this stand-in paints its Y data as lines like the others.</summary>
+    /// <summary>3-D chart; this stand-in paints its Y data as lines like the others, and its PEvset
+    /// data seen from above: Z (2900) places a cell, the height Y (2140) colours it.</summary>
     public class Pe3do : PeChartControl
     {
+        internal override int CellRowProperty
+        {
+            get { return 2900; }
+        }
+
+        internal override int CellValueProperty
+        {
+            get { return 2140; }
+        }
+
         public Pe3do()
         {
             PePlot = new PePlot<ThreeDGraphPlottingMethod>();
@@ -466,11 +602,18 @@ namespace Gigasoft.ProEssentials
         public PePlot PePlot { get; private set; }
     }
 
-    /// <summary>The low-level calls; both take their arguments and do nothing more.</summary>
+    /// <summary>The low-level calls. PEvset keeps a float array for the chart it names; the other
+    /// data it is given (appended timecourse points, a time label) and PElaunchexport do nothing.</summary>
     public static class Api
     {
         public static void PEvset(int hObject, int property, object data, int count)
         {
+            PeChartControl chart = PeChartControl.FromHObject(hObject);
+            float[] values = data as float[];
+            if (chart != null && values != null)
+            {
+                chart.KeepArray(property, values, count);
+            }
         }
 
         public static void PElaunchexport(int hObject)
