@@ -67,6 +67,9 @@ namespace Tests
                 NextScan();
                 Assert.True(frmBssidInfo.UseSimulationMode);
                 Assert.True(s_form.Enabled);
+                // The scans' new access point records leave the demo mode chosen at the start.
+                Assert.True(BssidInfo.AppSupportsDemoMode);
+                Assert.True(BssidInfo.UserWishesToUseDemoMode);
 
                 System.Collections.Generic.List<string> astrSsids = GridColumn(0);
                 Assert.Contains("linksys01", astrSsids);

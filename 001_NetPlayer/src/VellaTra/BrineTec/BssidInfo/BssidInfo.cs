@@ -56,10 +56,6 @@ namespace VellaTra.BrineTec.BssidInfo
         //*************************
         public BssidInfo()
         {
-            // These statics are shared, so building any BssidInfo turns demo mode off for every
-            // instance.
-            m_bAppSupportsDemoMode = false;
-            m_bUserWishesToUseDemoMode = false;
             m_iIndex = (-1);
             m_strSupportedRates = "";
             m_strSsid = "";

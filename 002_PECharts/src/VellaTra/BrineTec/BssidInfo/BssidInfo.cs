@@ -44,11 +44,6 @@ namespace VellaTra.BrineTec.BssidInfo
 
         public BssidInfo()
         {
-            // Every new instance resets the shared demo-mode flags to false, so set them again
-            // after creating BssidInfo objects.
-            BssidInfo.AppSupportsDemoMode = false;
-            BssidInfo.UserWishesToUseDemoMode = false;
-
             // -1 marks an index not yet assigned.
             m_iIndex = (-1);
             m_strSupportedRates = "";
