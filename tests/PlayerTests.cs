@@ -115,6 +115,16 @@ namespace Tests
                 Ui.Call(s_form, "sliderFilePos_MouseUp", slider, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Assert.Equal(600, PEChartGlobals.LastScanHeatMap);
                 Assert.Equal("-" + (40 + PEChartGlobals.FirstScanHeatMap % 50), Cell(0, 3));
+
+                // A file shorter than the heatmap's rows: the window ends at its last scan.
+                Open(LongLog(30));
+                Assert.True(NetPlayer.frmMain.ContourMap.CountTargetRows > 30);
+                ((Button)Ui.Field(s_form, "btnBackward")).PerformClick();
+                Assert.Equal(30, PEChartGlobals.LastScanHeatMap);
+                slider.Value = 50;
+                Ui.Call(s_form, "sliderFilePos_MouseUp", slider, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.Equal(30, PEChartGlobals.LastScanHeatMap);
+                Assert.Equal(100, slider.Value);
             });
         }
 

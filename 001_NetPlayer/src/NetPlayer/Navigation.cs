@@ -96,14 +96,14 @@ namespace NetPlayer
 				// Slider value is a percent of the file; 40% of 500 scans puts the window end at
 				// scan 200.
 				PEChartGlobals.LastScanHeatMap = (int)((PEChartGlobals.ListOfCurrentScans.Count * pct) / 100.0);
-                // The window end is never below one full window, so the first scan index never
-                // goes negative.
-                PEChartGlobals.LastScanHeatMap = Math.Max(PEChartGlobals.LastScanHeatMap, frmMain.ContourMap.CountTargetRows);
+                // The window end is never below one full window (or the whole file, when it is
+                // shorter), so the first scan index never goes negative.
+                PEChartGlobals.LastScanHeatMap = Math.Max(PEChartGlobals.LastScanHeatMap, Math.Min(frmMain.ContourMap.CountTargetRows, PEChartGlobals.ListOfCurrentScans.Count));
 				PEChartGlobals.FirstScanHeatMap = PEChartGlobals.LastScanHeatMap - frmMain.ContourMap.CountTargetRows;
 				PEChartGlobals.FirstScanHeatMap = Math.Max(0, PEChartGlobals.FirstScanHeatMap);
-                double minimumPct = (frmMain.ContourMap.CountTargetRows*100) / ((double)PEChartGlobals.ListOfCurrentScans.Count);
+                double minimumPct = (Math.Min(frmMain.ContourMap.CountTargetRows, PEChartGlobals.ListOfCurrentScans.Count)*100) / ((double)PEChartGlobals.ListOfCurrentScans.Count);
                 // The slider is pushed up to the lowest percent that still shows a full window;
-                // with 100 rows of 500 scans that is 20.
+                // with 100 rows of 500 scans that is 20, and a file shorter than 100 scans gives 100.
                 pct = Math.Max(pct, minimumPct);
 				sliderFilePos.Value = (int) pct;
 				m_ContourMap.HistoryTracker = PEChartGlobals.FirstScanHeatMap +1;
