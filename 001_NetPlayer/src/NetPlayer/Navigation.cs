@@ -121,8 +121,9 @@ namespace NetPlayer
 				break;
 			case UserAction.PageBackward:
 				PEChartGlobals.LastScanHeatMap = PEChartGlobals.LastScanHeatMap - frmMain.ContourMap.CountTargetRows;
-				// Paging backward stops at the first full window rather than at zero.
-				PEChartGlobals.LastScanHeatMap = Math.Max(PEChartGlobals.LastScanHeatMap, frmMain.ContourMap.CountTargetRows);
+				// Paging backward stops at the first full window (or the whole file, when it is
+				// shorter) rather than at zero.
+				PEChartGlobals.LastScanHeatMap = Math.Max(PEChartGlobals.LastScanHeatMap, Math.Min(frmMain.ContourMap.CountTargetRows, PEChartGlobals.ListOfCurrentScans.Count));
 				PEChartGlobals.FirstScanHeatMap = PEChartGlobals.LastScanHeatMap - frmMain.ContourMap.CountTargetRows;
 				PEChartGlobals.FirstScanHeatMap = Math.Max(0, PEChartGlobals.FirstScanHeatMap);
 				pct = (PEChartGlobals.LastScanHeatMap * 100) / ((double)PEChartGlobals.ListOfCurrentScans.Count);
