@@ -780,6 +780,9 @@ namespace VellaTra.BrineTec.BssidInfo
 				// Example:				"1=-81|2=-88"
 				foreach ( string Tok in strTokens )				// TOKENS - Parse each value pair - Format: 1=-82
 				{
+					// A scan that heard no access point has an empty string, which holds no pair.
+					if( Tok.Trim().Length == 0 )
+						continue;
 					string[]	splitarr = Tok.Split( new char []{'='} );
 
 					// The BSSID index is used directly as the row, so it must fall in 0..BSSID
