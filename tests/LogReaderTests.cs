@@ -67,9 +67,19 @@ namespace Tests
         }
 
         [Fact]
-        public void LogCutShortIsRefused()
+        public void ScanThatHeardNoAccessPointIsRead()
+        {
+            ArrayList aoScanLines = new ArrayList();
+            Assert.True(Read(Log.Replace("BeaconStrengths=\"0=-62\"", "BeaconStrengths=\"\""), aoScanLines));
+            Assert.Equal(3, aoScanLines.Count);
+            Assert.Equal(-130, LogReader.ListOfBeaconStrengthArrays[0, 1]);
+        }
+
+        [Fact]
+        public void LogsThatDoNotParseAreRefused()
         {
             Assert.False(Read(Log.Substring(0, Log.IndexOf("<Bssid_Scan CurrentTime=\"9:5:8\"") + 20), new ArrayList()));
+            Assert.False(Read(Log.Replace("0=-62", "0=strong"), new ArrayList()));
         }
 
         [Fact]

@@ -343,11 +343,12 @@ namespace VellaTra.BrineTec.BssidInfo
 			}
 			catch( Exception )
 			{
+				return false;
 			}
 
 
 
-			// Reached after the try block completes, and also after an exception caught inside it.
+			// Reached only after the try block completes.
 			lblStatus.Text = "Status: Completed...";
 			lblStatus.Refresh();
 
