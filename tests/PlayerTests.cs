@@ -185,6 +185,9 @@ namespace Tests
                 new NetPlayer.CreateReport(strReport, NetPlayer.frmMain.GridAccessPoints);
                 PdfSharpCore.Pdf.PdfDocument oReport = PdfSharpCore.Pdf.IO.PdfReader.Open(strReport, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.Import);
                 Assert.Equal(4, oReport.PageCount);
+
+                // A report that cannot be written says so.
+                Assert.Contains("Report Error", Ui.ShownText(delegate { new NetPlayer.CreateReport("/nonexistent/report.pdf", NetPlayer.frmMain.GridAccessPoints); }));
             });
         }
 

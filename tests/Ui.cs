@@ -113,6 +113,8 @@ namespace Tests
                     Button btnAccept = (Button)form.AcceptButton;
                     if (FileName == null || boxName == null || btnAccept == null)
                     {
+                        if (boxName == null)
+                            s_strDialogText = Texts(form);      // a message box: its caption is kept
                         form.DialogResult = DialogResult.Cancel;
                         continue;
                     }

@@ -60,8 +60,9 @@ namespace NetPlayer
                 {
                     m_PdfDocument.Save(strFilename);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    System.Windows.Forms.MessageBox.Show("Could not save the report: " + e.Message, "Report Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
             }
         }
