@@ -123,6 +123,9 @@ namespace Tests
                 Assert.True(File.Exists(ChartsToFile.PngFilenameChannelSpectrogram));
                 PdfSharpCore.Pdf.PdfDocument oReport = PdfSharpCore.Pdf.IO.PdfReader.Open(strReport, PdfSharpCore.Pdf.IO.PdfDocumentOpenMode.Import);
                 Assert.Equal(7, oReport.PageCount);
+
+                // A report that cannot be written says so.
+                Assert.Contains("Report Error", Ui.ShownText(delegate { new CreateReport("/nonexistent/report.pdf", frmMain.GridAccessPoints); }));
             });
         }
 

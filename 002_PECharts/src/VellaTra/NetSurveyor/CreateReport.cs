@@ -115,15 +115,15 @@ namespace VellaTra.NetSurveyor
             //-----------------------------------------------------------
             if (strFilename != "")
             {
-                // An empty file name builds the document without writing it. Save failures are
-                // swallowed, so the caller gets no sign that the file is missing.
+                // An empty file name builds the document without writing it. A save failure is
+                // shown to the user.
                 try
                 {
                     m_PdfDocument.Save(strFilename);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    // Suppress errors saving the file
+                    MessageBox.Show("Could not save the report: " + e.Message, "Report Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
