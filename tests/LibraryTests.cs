@@ -58,6 +58,31 @@ namespace Tests
         }
 
         [Fact]
+        public void GridFillsFromAThreadWithoutAName()
+        {
+            Ui.Run(delegate
+            {
+                Form form = new Form();
+                GlacialList gl = new GlacialList();
+                for (int i = 0; i < 10; i++)
+                    gl.Columns.AddRange(new GLColumn[] { new GLColumn() });
+                SplitContainer split = new SplitContainer();
+                form.Controls.Add(gl);
+                form.Controls.Add(split);
+                form.Show();
+                ArrayList aoBssidInfos = new ArrayList(new object[] { AccessPoint("alpha", "00-00-00-00-00-01", "1", "-50") });
+                NetSurveyorBssidGrid.UpdateGridOfAccessPoints(gl, new ArrayList(), split);     // the first two calls size the grid
+                NetSurveyorBssidGrid.UpdateGridOfAccessPoints(gl, new ArrayList(), split);
+
+                System.Threading.Thread thread = new System.Threading.Thread(delegate () { NetSurveyorBssidGrid.UpdateGridOfAccessPoints(gl, aoBssidInfos, split); });
+                thread.Start();
+                Assert.True(Ui.WaitFor(() => !thread.IsAlive, 10000));
+                Assert.Equal(1, gl.Items.Count);
+                form.Close();
+            });
+        }
+
+        [Fact]
         public void DifferentialChartKeepsItsSnapshotUntilRefreshed()
         {
             Ui.Run(delegate

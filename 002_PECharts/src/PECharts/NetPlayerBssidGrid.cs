@@ -324,7 +324,7 @@ namespace PECharts
 
 			try
 			{
-				if ( !System.Threading.Thread.CurrentThread.Name.Equals( "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
+				if ( !String.Equals( System.Threading.Thread.CurrentThread.Name, "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
 				{
 
 					gl.Invoke( methodInvokerBssidInfoGrid ?? (methodInvokerBssidInfoGrid = delegate() 

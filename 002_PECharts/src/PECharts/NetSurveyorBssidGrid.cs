@@ -289,7 +289,7 @@ namespace PECharts
 			{
 				// The delegate captures gl and aoBssidInfos. The list must not be changed by the
 				// caller while Invoke runs.
-				if ( !System.Threading.Thread.CurrentThread.Name.Equals( "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
+				if ( !String.Equals( System.Threading.Thread.CurrentThread.Name, "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
 				{
 
 					gl.Invoke( methodInvokerBssidInfoGrid ?? (methodInvokerBssidInfoGrid = delegate() 

@@ -120,7 +120,7 @@ namespace PECharts
 				// call this method's delegate after the delegate has _Invoke_d itself
 				// a.k.a. recalled itself to see if the calls came from the same thread...
 				// Note: the following if statement MUST BE an .Equals() method.
-				if ( !System.Threading.Thread.CurrentThread.Name.Equals( "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
+				if ( !String.Equals( System.Threading.Thread.CurrentThread.Name, "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
 				{
 					gl.Invoke( methodInvokerWhiteSpacesList ?? (methodInvokerWhiteSpacesList = delegate() 
 					{
