@@ -159,7 +159,9 @@ namespace Tests
                 Scanner();
                 Ui.Call(s_form, "btnUnselectAll_Click", null, null);     // the grid's right-click Uncheck All
                 NextScan();
-                Assert.Equal(0, ChartsToFile.PegoChannelUsage.PeData.Subsets);
+                // The channel usage chart keeps one empty placeholder subset.
+                Assert.Equal(1, ChartsToFile.PegoChannelUsage.PeData.Subsets);
+                Assert.Equal(0, ChartsToFile.PegoChannelUsage.PeData.Y[0, 5]);
 
                 Ui.Call(s_form, "btnSelectAll_Click", null, null);       // Check All
                 NextScan();

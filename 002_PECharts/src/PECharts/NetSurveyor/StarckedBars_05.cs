@@ -93,7 +93,7 @@ namespace PECharts.NetSurveyor
 
 			// Subsets and Points must be set before Y is written, or the indexes below could fall
 			// outside the chart's data.
-			m_pego.PeData.Subsets = NSubsets = oBssidInfos.Count;
+			m_pego.PeData.Subsets = NSubsets = Math.Max(1, oBssidInfos.Count);
 			m_pego.PeData.Points = NDataPoints;
 
             if (oBssidInfos.Count == 0)
