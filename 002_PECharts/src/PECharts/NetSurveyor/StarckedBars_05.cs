@@ -61,8 +61,8 @@ namespace PECharts.NetSurveyor
             }
             else
             {
-                // Clear out the previous data in this chart
-                for (int iSubset = 0; iSubset < aoBssidInfos.Count; iSubset++)
+                // Clear out the previous data in this chart, within its current subsets
+                for (int iSubset = 0; iSubset < aoBssidInfos.Count && iSubset < m_pego.PeData.Subsets; iSubset++)
                 {
                     for (int iDataPoint = 0; iDataPoint < iNDataPoints; iDataPoint++)
                     {
