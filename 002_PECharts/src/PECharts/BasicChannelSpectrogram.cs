@@ -52,9 +52,10 @@ namespace PECharts
             m_strSubTitle = strSubTitle;
 
 			// NDataPoints is set second; each setter recomputes m_nTotalPoints from the current
-			// values of both, so the total is only right after both are set.
-			NSubsets				= MAX_SWEEPS;
-            NDataPoints				= 14;		// force this initial value
+			// values of both, so the total is only right after both are set. One subset per
+			// channel and one point per sweep, as the data layout and the labels have it.
+			NSubsets				= MAX_CHANNELS;
+            NDataPoints				= MAX_SWEEPS;		// force this initial value
 
             pecommon                = new PeCommon(m_pe3do);
 			m_MemoryStream			= null;
