@@ -260,11 +260,12 @@ namespace PECharts
                aoScanRow = PEChartGlobals.CircQHeatMap.GetSamplesInOrder();
                afScanRow = (float[])aoScanRow[0];
 
-               // Add the data to the chart, row by row
+               // Add the data to the chart, row by row; every slot holds the same buffer, so each
+               // row is scaled as a copy.
                iItem = 0;
                for (int j = 0; j < 250; j++)
                {
-                  afScanRow = (float[])aoScanRow[j];
+                  afScanRow = (float[])((float[])aoScanRow[j]).Clone();
                   ScaleYDataF(ref afScanRow, m_pesgo.PeData.Points);
 
                   for (int i = 0; i < BasicHeatmap.MAX_COLS; i++)
