@@ -217,9 +217,8 @@ namespace PECharts
                 }//for
             }//if
 
-            // This loop skips the count check, so it throws when there are fewer colours than
-            // subsets.
-            for (int iSubset = 0; iSubset < m_pego.PeData.Subsets; iSubset++)
+            // Only subsets that have a colour in the list get point colours.
+            for (int iSubset = 0; iSubset < m_pego.PeData.Subsets && iSubset < m_oListSubsetColors.Count; iSubset++)
             {
                 for (int iPoint = 0; iPoint < m_pego.PeData.Points; iPoint++)
                 {
