@@ -43,13 +43,13 @@ namespace PECharts
         }
         /// <summary>
         /// The setter clears the old list before replacing it, which also empties any list a caller
-        /// still holds from an earlier get.
+        /// still holds from an earlier get, unless that same list is assigned back.
         /// </summary>
         public ArrayList SubsetColors
         {
             set
             {
-                m_oListSubsetColors.Clear();
+                if (m_oListSubsetColors != value) m_oListSubsetColors.Clear();
                 m_oListSubsetColors = value;
             }
             get
