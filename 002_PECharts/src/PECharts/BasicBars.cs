@@ -61,7 +61,7 @@ namespace PECharts
         {
             set
             {
-                m_oListSubsetLabels.Clear();
+                if (m_oListSubsetLabels != value) m_oListSubsetLabels.Clear();
                 m_oListSubsetLabels = value;
             }
             get
