@@ -73,7 +73,7 @@ namespace PECharts
         {
             set
             {
-                m_oListPointLabels.Clear();
+                if (m_oListPointLabels != value) m_oListPointLabels.Clear();
                 m_oListPointLabels = value;
             }
             get
