@@ -173,11 +173,12 @@ namespace PECharts
                         if (WhitespaceMgr.GetWhitespaces(ref oWhitespaces))
                         {
                             int iWhitespaceIter = 0;
-                            // Writes one bar per free span; more spans than the 10 points overflow
-                            // the data array, and the resulting exception becomes a
-                            // ResetSessionException.
+                            // Writes one bar per free span, the first ones up to the chart's
+                            // point count.
                             foreach (WhitespaceRecord oWhitespaceRecord in oWhitespaces)
                             {
+                                if (iWhitespaceIter >= m_pego.PeData.Points)
+                                    break;
                                 m_pego.PeData.Y[0, iWhitespaceIter] = oWhitespaceRecord.FrequencySpan;
                                 if (m_pego.PeData.Y[0, iWhitespaceIter] > dMaxValY)
                                     dMaxValY = m_pego.PeData.Y[0, iWhitespaceIter];
