@@ -86,8 +86,7 @@ namespace DllImports
 		static public bool GetInfo2(bool bLeaveDeviceOpen)
 		{
 			m_bLeaveDeviceOpen = bLeaveDeviceOpen;
-			GetInfo();
-			return true;
+			return GetInfo();
 		}
 
 		static public bool GetInfo()
