@@ -55,8 +55,8 @@ namespace VellaTra.BrineTec.BssidInfo
             int iSignal_dBm = Convert.ToInt32(m_strSignal_dBm)*-1;
 
             // Random step of 0 up to one twentieth of the level, minus one. Example: -60 dBm gives
-            // % 3, so a step of 0 to 2. Levels from -19 to 19 dBm divide by zero.
-            iRandNum1 = Rand_Num.Next(0, 100) % (iSignal_dBm/20);
+            // % 3, so a step of 0 to 2. Levels stronger than -20 dBm take no step.
+            iRandNum1 = Rand_Num.Next(0, 100) % Math.Max(1, iSignal_dBm/20);
             iRandNum2 = Rand_Num.Next(1, 100) % 100;
 
             if (!IsEven(iRandNum2))
