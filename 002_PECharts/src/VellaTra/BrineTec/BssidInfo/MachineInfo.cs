@@ -179,8 +179,11 @@ namespace VellaTra.BrineTec.BssidInfo
 					// right memory.
 					buffer = Marshal.AllocHGlobal( (int)iOutBufLen );
 
-					uint ret2 = GetAdaptersAddresses( 0, 0, (IntPtr)0, buffer, ref iOutBufLen);
+					ret1 = GetAdaptersAddresses( 0, 0, (IntPtr)0, buffer, ref iOutBufLen);
 				}
+				// Any failure leaves the buffer without adapter records to walk.
+				if( ret1 != 0 )
+					return "Unknown";
 
 
 
