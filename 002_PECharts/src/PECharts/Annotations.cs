@@ -499,7 +499,8 @@ namespace PECharts
             m_pego.PeAnnotation.Graph.Y[iCurrentAnnotation] = (double)iYPos + (double) 10.0;
 
             m_pego.PeAnnotation.Graph.X[iCurrentAnnotation] = (double)iXPos + (double) 1.0;
-            m_pego.PeAnnotation.Graph.Type[iCurrentAnnotation] = (int)GraphAnnotationType.NoType;
+            // A text annotation takes a shape, as the zoom box's title does; bShow false hides it.
+            m_pego.PeAnnotation.Graph.Type[iCurrentAnnotation] = bShow ? (int)GraphAnnotationType.RoundRectMedium : (int)GraphAnnotationType.NoType;
             m_pego.PeAnnotation.Graph.Color[iCurrentAnnotation] = Color.FromArgb(225, 162, 30);
             m_pego.PeAnnotation.Graph.Text[iCurrentAnnotation] = strCombined;
           
