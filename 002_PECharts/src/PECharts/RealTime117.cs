@@ -547,11 +547,12 @@ namespace PECharts
 			        {
 			        case SpectrumType.FullSpectrum:
 			        case SpectrumType.RoiSpectrum:
+			        case SpectrumType.WhiteSpectrum:
 					    UpdateChart_HideTrace( 2 );
 				 	    break;
 				    
-			        // Only the full and ROI views are accepted here. Any other type throws, and
-			        // the catch below turns that into a false return.
+			        // Only the full, ROI and whitespace views are accepted here. Any other type
+			        // throws, and the catch below turns that into a false return.
 			        default:
 					    throw new ArgumentException(
 						    "*** ERROR: UpdateChart: Invalid TypeOfSpectrum" );
