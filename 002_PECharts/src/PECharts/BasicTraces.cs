@@ -130,7 +130,7 @@ namespace PECharts
             }
             set
             {
-                m_oListSubsetColors.Clear();
+                if (m_oListSubsetColors != value) m_oListSubsetColors.Clear();
                 m_oListSubsetColors = value;
             }
         }
@@ -142,7 +142,7 @@ namespace PECharts
             }
             set
             {
-                m_oListSubsetLabels.Clear();
+                if (m_oListSubsetLabels != value) m_oListSubsetLabels.Clear();
                 m_oListSubsetLabels = value;
             }
         }
