@@ -13,15 +13,14 @@ namespace PECharts
     {
         public static int ClosestInteger( float fVal )
         {
-            // Adding 0.5 and then casting rounds halves up for non-negative input, so 2.5 gives 3.
-            // The cast truncates toward zero, so -1.7 becomes -1.2 and then -1.
-            int iVal = (int)( fVal + 0.5f );
+            // Adding 0.5 and then flooring rounds halves up, so 2.5 gives 3 and -1.7 gives -2.
+            int iVal = (int)Math.Floor( fVal + 0.5f );
             return iVal;
         }
 
         public static int ClosestInteger( double dVal )
         {
-            int iVal = (int)( dVal + 0.5 );
+            int iVal = (int)Math.Floor( dVal + 0.5 );
             return iVal;
         }
 
