@@ -889,12 +889,9 @@ namespace PECharts {
   
 
 
-  /// <summary>
-  /// The message is not passed to the base constructor, so Message carries the default text.
-  /// </summary>
   public class ResetSessionException : Exception {
     // a reset session exception was raised when a new exporter is selected (Quick/emb...)
-    public ResetSessionException(String strMessage) {
+    public ResetSessionException(String strMessage) : base(strMessage) {
     }
   }
   #endregion Reset exception
