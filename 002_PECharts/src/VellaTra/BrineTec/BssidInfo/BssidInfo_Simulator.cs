@@ -102,8 +102,8 @@ namespace VellaTra.BrineTec.BssidInfo
     {
         get
         {
-            // 2.4 GHz channels sit 5 MHz apart from 2412 (channel 1); any other string gives
-            // "Unknown".
+            // 2.4 GHz channels sit 5 MHz apart from 2412 (channel 1), and channel 14 is at 2484;
+            // any other string gives "Unknown".
             switch(m_strChannel)
             {
                 case "1":   return("2412");
@@ -119,7 +119,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 case "11":   return("2462");
                 case "12":   return("2467");
                 case "13":   return("2472");
-                case "14":   return("2477");
+                case "14":   return("2484");
                 default:   return("Unknown");
             }
         }
