@@ -276,6 +276,8 @@ namespace VellaTra.BrineTec.BssidInfo
                 oBssidInfoClone.SignalQuality = oRealBssidInfo.SignalQuality;
                 oBssidInfoClone.Ssid = oRealBssidInfo.Ssid;
                 oBssidInfoClone.SupportedRates = oRealBssidInfo.SupportedRates;
+                oBssidInfoClone.OleDateTime = oRealBssidInfo.OleDateTime;
+                oBssidInfoClone.CurrentTime = oRealBssidInfo.CurrentTime;
                 
                 aoTempBssidInfos.Add(oBssidInfoClone);
                 }
