@@ -489,9 +489,10 @@ namespace VellaTra.BrineTec.BssidInfo
 
                     UInt32 ulFreqDifference = 0;
                     // DSConfig is in kHz. Example: 2437000 gives (2437000 - 2412000) / 5000 + 1 =
-                    // 6, and Frequency shows 2437. Below 2412000 the channel stays 0.
+                    // 6, and Frequency shows 2437; 2484000 is channel 14. Below 2412000 the
+                    // channel stays 0.
                     if (oConfig.DSConfig >= 2412000)
-                        ulFreqDifference = (oConfig.DSConfig - 2412000)/5000 + 1;
+                        ulFreqDifference = (oConfig.DSConfig == 2484000) ? 14 : (oConfig.DSConfig - 2412000)/5000 + 1;
 
                     oBssidInfo.Channel = ulFreqDifference.ToString();
                     oBssidInfo.Frequency = Convert.ToString(((UInt32)oConfig.DSConfig)/1000);
