@@ -10,13 +10,13 @@ namespace DllImports
    public class PreloadDlls
    {
 		[DllImport("kernel32.dll", CharSet=CharSet.Ansi, SetLastError=true)]
-		public static extern int GetModuleHandleA(string lpModuleName);
+		public static extern System.IntPtr GetModuleHandleA(string lpModuleName);
 		[DllImport("kernel32.dll", CharSet=CharSet.Ansi, SetLastError=true)]
-		public static extern int LoadLibraryA(string lpLibFileName);
+		public static extern System.IntPtr LoadLibraryA(string lpLibFileName);
 		[DllImport("kernel32.dll", CharSet=CharSet.Ansi, SetLastError=true)]
-		public static extern int FreeLibrary(int hLibModule);
+		public static extern int FreeLibrary(System.IntPtr hLibModule);
 
-      private static int hLib;   // Global HANDLE
+      private static System.IntPtr hLib;   // Global HANDLE
 
       public static bool PreloadTest(string sModuleName)
       {
@@ -28,7 +28,7 @@ namespace DllImports
 
          // A module already loaded in the process counts as found without loading it again.
          hLib = GetModuleHandleA(sModuleName);
-         if (hLib == 0)
+         if (hLib == System.IntPtr.Zero)
          {
             sFullmodulename = Path.GetDirectoryName(Application.ExecutablePath);
             sFullmodulename = sFullmodulename + "\\" + sModuleName + ".dll";
@@ -37,7 +37,7 @@ namespace DllImports
                // A load test only: a successful load is released right away, so this proves the
                // file can be loaded but does not keep it.
                hLib = LoadLibraryA(sFullmodulename);
-               if (hLib != 0)
+               if (hLib != System.IntPtr.Zero)
                {
                   bFound = true;
 
