@@ -226,14 +226,13 @@ namespace VellaTra.BrineTec.BssidInfo
                 File.Delete(strAutoLogTestPathname);
             }
 
-            // Any failure creating the directory or test file is swallowed; the only feedback is
-            // the message box when the test file is absent.
+            // A failure creating the directory or test file, or a test file that is absent, is
+            // shown in a message box.
             try {
                 System.IO.Directory.CreateDirectory(AutoLoggingDirectory);
 
-                // File.Create returns an open stream that is not disposed here, so the test file
-                // stays open by this process.
-                File.Create(strAutoLogTestPathname);
+                // The stream File.Create opens is closed at once; only the file is wanted.
+                File.Create(strAutoLogTestPathname).Close();
 
                 if (!File.Exists(strAutoLogTestPathname)) {
                     string strMessage = "Could not access the directory used for Data Recording (" + 
@@ -242,7 +241,10 @@ namespace VellaTra.BrineTec.BssidInfo
                             System.Windows.Forms.MessageBoxButtons.OK,
                             System.Windows.Forms.MessageBoxIcon.Error);
                 } // if
-            } catch (Exception) {
+            } catch (Exception e) {
+                System.Windows.Forms.MessageBox.Show("Could not access the directory used for Data Recording (" + e.Message + ")", "AutoLog Error",
+                        System.Windows.Forms.MessageBoxButtons.OK,
+                        System.Windows.Forms.MessageBoxIcon.Error);
             }
         } // AutoLogging::AutoLogging constructor
 
