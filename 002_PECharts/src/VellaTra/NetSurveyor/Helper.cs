@@ -129,6 +129,7 @@ namespace VellaTra.NetSurveyor
                         if (rk2 != null)
                         {
                             rk2.SetValue("LastDataFile", strInputFile, Microsoft.Win32.RegistryValueKind.String);
+                            rk2.Close();
                         }
                     }
                 }
