@@ -243,9 +243,9 @@ namespace PECharts
             // on one chart move the next slot on every other chart.
             m_iCount_MarkersCurrentlyInUse ++;
 
-            // The counter wraps to 0 at 100, but the slot check above already wraps at 99. After
-            // 99 markers the hundredth lands on slot 500 while the count still reads 99.
-            if (m_iCount_MarkersCurrentlyInUse >= m_iMaxHotspotMarkers)
+            // The counter wraps to 0 at 99, as the slot check above does, so the hundredth marker
+            // goes back to slot 500.
+            if (m_iCount_MarkersCurrentlyInUse >= m_iMaxHotspotMarkers - 1)
             {
                 m_iCount_MarkersCurrentlyInUse = 0;
             }
