@@ -237,6 +237,7 @@ namespace VellaTra.NetSurveyor
             double dblWidth = 580.0;
             double dblHeight = 240.0;
             graphics.DrawImage(image, -10, -20, dblWidth, dblHeight);
+            image.Dispose();
 
             //-----------------------------------------------------------
             EndBox(graphics);
