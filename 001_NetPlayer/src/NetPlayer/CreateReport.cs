@@ -148,6 +148,7 @@ namespace NetPlayer
             // Drawn relative to the box's content origin and shifted up and left into the inset.
             // It is drawn at 580×240 points whatever the PNG's own pixel size.
             gfx.DrawImage(image, -10, -20, dWidth, dHeight);
+            image.Dispose();
             EndBox(gfx);
 
             // EndBox has restored page coordinates, so descriptions start at 110 + 240 = 350
