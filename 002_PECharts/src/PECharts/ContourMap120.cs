@@ -68,10 +68,10 @@ namespace PECharts
          System.TimeSpan timeSinceStart = System.TimeSpan.FromSeconds(i64SecondsSinceStart);
 
          string strGridCoord = "";
-         // The hours component wraps at 24, because TimeSpan.Hours excludes whole days.
-         if (timeSinceStart.Hours > 0)
+         // Whole days are counted into the hours.
+         if ((int)timeSinceStart.TotalHours > 0)
          {
-            strGridCoord = String.Format("{0:##} hrs, {1:##} mins, {2:##} secs", timeSinceStart.Hours, timeSinceStart.Minutes, timeSinceStart.Seconds);
+            strGridCoord = String.Format("{0:##} hrs, {1:##} mins, {2:##} secs", (int)timeSinceStart.TotalHours, timeSinceStart.Minutes, timeSinceStart.Seconds);
          }
          else if (timeSinceStart.Minutes > 0)
          {
