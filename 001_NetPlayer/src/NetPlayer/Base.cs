@@ -40,8 +40,8 @@ namespace NetPlayer
 
             // time stamp in the upper left corner
             int iTimestampY = 20;
-            DateTime dtNow = DateTime.Now;
-            // The "u" format writes the local time unchanged and then appends a Z.
+            DateTime dtNow = DateTime.UtcNow;
+            // The "u" format writes the time with a Z, so the time taken is UTC.
             string strTimestamp = string.Format("{0:u}", dtNow);
             gfx.DrawString("[" + strTimestamp + "]", font, XBrushes.MidnightBlue, 0, iTimestampY);
 
