@@ -618,9 +618,9 @@ namespace NetPlayer
                     if (rkBrineTecData != null)
                     {
                         // If the value is absent, strDir is null and GetDirectoryName returns
-                        // null, which replaces the DataFiles default.
+                        // null, which keeps the DataFiles default.
                         string strDir = (string)rkBrineTecData.GetValue("LastDataFile");
-                        strInitDirPath = System.IO.Path.GetDirectoryName(strDir);
+                        strInitDirPath = System.IO.Path.GetDirectoryName(strDir) ?? strInitDirPath;
                     }
                 }
 
