@@ -680,8 +680,10 @@ namespace NetPlayer
                     HandleButtonLogic_Charts();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.Cursor = Cursors.Default;
+                MessageBox.Show(ex.Message, "Data File Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
