@@ -67,9 +67,10 @@ namespace NetPlayer
                     // of its life.
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
                 // Catch unhandled system errors, like ".." Form thrown System.Exception {"The image file is invalid or cannot be found"}"
+                MessageBox.Show(e.Message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
