@@ -236,7 +236,7 @@ namespace VellaTra.NetSurveyor
                     {
                         strVersion = string.Format("{0}.{1}.{2}", strMajor, strMinor, strBuild);
                     } // if
-                    PECharts.PEChartGlobals.AppVersionString = strVersion.ToString();
+                    PECharts.PEChartGlobals.AppVersionString = strVersion;
                 } // try
                 catch (System.Exception)
                 {
