@@ -1607,11 +1607,11 @@ namespace VellaTra.NetSurveyor
                 bool bIsChecked = VellaTra.BrineTec.BssidInfo.Helper.IsCurrentlyChecked(oBssidInfo, Frame.glacialAPs);
                 if (bIsChecked)
                 {
-                    oBssidInfo.IsChecked = "YES".ToString();
+                    oBssidInfo.IsChecked = "YES";
                 } // if
                 else
                 {
-                    oBssidInfo.IsChecked = "NO".ToString();
+                    oBssidInfo.IsChecked = "NO";
                 } // else
 
                 oBssidInfo.NoSignal = VellaTra.BrineTec.BssidInfo.Helper.IsCurrentlyNoSignal(oBssidInfo, Frame.glacialAPs);
