@@ -848,7 +848,7 @@ namespace VellaTra.NetSurveyor
             {
                 if (item.Selected)
                 {
-                    string strBssid = item.SubItems[1].Text.ToString();
+                    string strBssid = item.SubItems[1].Text;
                 } // if
             } // foreach
             Grid.Refresh();
