@@ -1061,8 +1061,7 @@ namespace VellaTra.NetSurveyor
             {
                 // The grid sits right under the menu strip, so only the menu-strip height is
                 // added.
-                Size sizeMenu = menuStrip1.Size;
-                iOffsetY = sizeMenu.Height;
+                iOffsetY = menuStrip1.Size.Height;
                 ShowPopupMenu(sender, e.X, e.Y + iOffsetY);
             } // if
             else if (sender.Equals(m_opeDifferentialAccessPoints))
