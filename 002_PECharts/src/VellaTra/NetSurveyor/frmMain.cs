@@ -1384,7 +1384,7 @@ namespace VellaTra.NetSurveyor
             else if (menuItem.Text.Contains("Rescale Heatmap"))
             {
                 // The scale dialog opens only when the popup came from the heatmap chart.
-                if ((object)Pesgo2_Heatmap == Globals.PopupSenderObject)
+                if (Pesgo2_Heatmap == Globals.PopupSenderObject)
                 {
                     frmHeatmapScale frm = new frmHeatmapScale(m_ContourMap);
                     frm.ShowDialog();
