@@ -267,10 +267,10 @@ namespace VellaTra.NetSurveyor
             m_bUpdateSnapshotBssidInfos_Pego5 = true;
             glacialAPs.Items.Clear();
 
-            // The handler is kept in a field so FormClosed can remove the same delegate from
-            // Application.Idle.
             EnabledChanged += new System.EventHandler(frmMain_EnabledChanged);
 
+            // The handler is kept in a field so FormClosed can remove the same delegate from
+            // Application.Idle.
             idleEventHandler = new System.EventHandler(OnIdle);
             Application.Idle += idleEventHandler;
             m_bIsFormClosing = false;
