@@ -376,7 +376,7 @@ namespace PECharts
                // Each side of the midpoint covers half the bandwidth in bins; with BW 5000 Hz and
                // 1000 Hz per bin, that is 5 bins and 2 per side.
                int iNBinsForTransmitterSignalStrength = (int)(dTransmitterBandWidth / dFrequencySpanPerBin);
-               int iNSideBins = (int)(iNBinsForTransmitterSignalStrength / 2);
+               int iNSideBins = iNBinsForTransmitterSignalStrength / 2;
 
                for (int ctr = 0; ctr < m_iCount_Transmitters; ctr++)
                {
