@@ -342,9 +342,9 @@ namespace PECharts
             }
 
             // We're building a chart 24 transmitters long, so that's our limit..
-            if (m_iCount_Transmitters > 24)
+            if (m_iCount_Transmitters > MAX_ROWS)
             {
-               m_iCount_Transmitters = 24;
+               m_iCount_Transmitters = MAX_ROWS;
             }
 
 
@@ -380,7 +380,7 @@ namespace PECharts
 
                for (int ctr = 0; ctr < m_iCount_Transmitters; ctr++)
                {
-                  if (ctr >= 24)
+                  if (ctr >= MAX_ROWS)
                      break;
 
                   aiSignalStrengths[aiIndices_MidFrequencies[ctr]] =
