@@ -128,7 +128,7 @@ namespace PECharts
                 Api.PEvsetEx(m_pesgo.PeSpecial.HObject, Enums.SetArrayEx.YDataPtr, iOffset, PEChartGlobals.PointsPerScan, arrfTraceSignalStrengthVals, ref f);
 
                 // Y-data - maxima subset
-                iOffset = (int)PEChartGlobals.PointsPerScan; ;
+                iOffset = PEChartGlobals.PointsPerScan;
                 Api.PEvsetEx(m_pesgo.PeSpecial.HObject, Enums.SetArrayEx.YDataPtr, iOffset, PEChartGlobals.PointsPerScan, arrfTraceSignalStrengthMaxVals, ref f);
 
                 m_pesgo.PeFunction.ReinitializeResetImage();
@@ -179,7 +179,7 @@ namespace PECharts
                             else
                                 arrfTraceSignalStrengthMaxVals[iIter_pt] = 0.0f;//hide on chart
 
-                            arrfTraceFrequencyVals[iIter_pt] = (float)PEChartGlobals.PerceivedScannedFrequencies[iIter_pt];
+                            arrfTraceFrequencyVals[iIter_pt] = PEChartGlobals.PerceivedScannedFrequencies[iIter_pt];
                         }//for
 
                         break;
@@ -196,7 +196,7 @@ namespace PECharts
                 for (int iSubset = 0; iSubset < m_pesgo.PeData.Subsets; iSubset++)
                 {
                     // X-data without array - getting subset info
-                    nIter = (int)(PEChartGlobals.PointsPerScan * iSubset);
+                    nIter = PEChartGlobals.PointsPerScan * iSubset;
 
                     // X-data with array
                     Api.PEvsetEx(m_pesgo.PeSpecial.HObject, Enums.SetArrayEx.XDataPtr, nIter, PEChartGlobals.PointsPerScan, arrfTraceFrequencyVals, ref f);
@@ -207,7 +207,7 @@ namespace PECharts
                 Api.PEvsetEx(m_pesgo.PeSpecial.HObject, Enums.SetArrayEx.YDataPtr, iOffset, PEChartGlobals.PointsPerScan, arrfTraceSignalStrengthVals, ref f);
 
                 // Y-data - maxima subset
-                iOffset = (int)PEChartGlobals.PointsPerScan; ;
+                iOffset = PEChartGlobals.PointsPerScan;
                 // Must use the same PointsPerScan offset as the X loop, or the maxima trace would
                 // be drawn against the wrong frequencies.
                 Api.PEvsetEx(m_pesgo.PeSpecial.HObject, Enums.SetArrayEx.YDataPtr, iOffset, PEChartGlobals.PointsPerScan, arrfTraceSignalStrengthMaxVals, ref f);
