@@ -25,9 +25,9 @@ namespace PECharts
         {
             // Shadow buffers hold 2000 entries, matching the 2000-slot trace arrays in
             // UpdateChart, so a scan must not exceed 2000 points.
-            m_aiShadowValues = new int[2000];
+            m_aiShadowValues = new int[PEChartGlobals.MAX_RADIO_BUCKETS];
             m_aiShadowValues.Initialize();
-            m_aiRoiShadowValues = new int[2000];
+            m_aiRoiShadowValues = new int[PEChartGlobals.MAX_RADIO_BUCKETS];
             m_aiRoiShadowValues.Initialize();
         }
 
@@ -161,9 +161,9 @@ namespace PECharts
 
                 // Fixed 2000-slot buffers; a PointsPerScan above 2000 makes the copy loop throw,
                 // and the method then returns false.
-                float[] arrfTraceFrequencyVals = new float[2000];
-                float[] arrfTraceSignalStrengthVals = new float[2000];
-                float[] arrfTraceSignalStrengthMaxVals = new float[2000];
+                float[] arrfTraceFrequencyVals = new float[PEChartGlobals.MAX_RADIO_BUCKETS];
+                float[] arrfTraceSignalStrengthVals = new float[PEChartGlobals.MAX_RADIO_BUCKETS];
+                float[] arrfTraceSignalStrengthMaxVals = new float[PEChartGlobals.MAX_RADIO_BUCKETS];
 
                 switch (eSpectrumType)
                 {
