@@ -154,9 +154,9 @@ namespace PECharts
 		public bool UpdateChart_ForTestingOnly()
 		{
 			float[] fValues = new float[3];
-			fValues[0] = (float)(50.0 + Math.Sin((double)m_nSinCounter * 0.075) * 30.0 + (Rand_Num.NextDouble() * 15.0));// Base
-			fValues[1] = (float)(50.0 + Math.Sin((double)m_nSinCounter * 0.075) * 30.0 + (Rand_Num.NextDouble() * 15.0));// First offset
-			fValues[2] = (float)(50.0 + Math.Sin((double)m_nSinCounter * 0.075) * 30.0 + (Rand_Num.NextDouble() * 15.0));// Second offset
+			fValues[0] = (float)(50.0 + Math.Sin(m_nSinCounter * 0.075) * 30.0 + (Rand_Num.NextDouble() * 15.0));// Base
+			fValues[1] = (float)(50.0 + Math.Sin(m_nSinCounter * 0.075) * 30.0 + (Rand_Num.NextDouble() * 15.0));// First offset
+			fValues[2] = (float)(50.0 + Math.Sin(m_nSinCounter * 0.075) * 30.0 + (Rand_Num.NextDouble() * 15.0));// Second offset
 
 			float fCurrentFreqHz = m_nRealTimeCounter;
 			m_pesgo.PeData.X[0, m_nRealTimeCounter] = fCurrentFreqHz;
