@@ -352,9 +352,6 @@ namespace PECharts
 		// Hides a trace by zeroing all points of the given subset.
 		public bool UpdateChart_HideTrace( int iWhichSubset )
 		{
-			int iNumPts = PEChartGlobals.PointsPerScan;
-			int iTotPoints = m_pesgo.PeData.Points;
-			
 			try
 			{
 				// Loops over the chart's point count, not PointsPerScan, so every point in the
@@ -382,9 +379,6 @@ namespace PECharts
 		// Restores the stored current scan trace into subset 0.
 		public bool UpdateChart_ShowSubset0()
 		{
-			int iNumPts = PEChartGlobals.PointsPerScan;
-			int iTotPoints = m_pesgo.PeData.Points;
-			
 			try
 			{
 				for( int iWhichIdx = 0; iWhichIdx < m_pesgo.PeData.Points; iWhichIdx++ )
