@@ -44,20 +44,20 @@ namespace PECharts
 			// passed in must stay below 2000.
 			m_bHaveSeenFirstPoint = false;
 			
-			m_aiShadowValues = new int[ 2000 ];
+			m_aiShadowValues = new int[ PEChartGlobals.MAX_RADIO_BUCKETS ];
 			m_aiShadowValues.Initialize();
 			
-			m_aiRoiShadowValues = new int[ 2000 ];
+			m_aiRoiShadowValues = new int[ PEChartGlobals.MAX_RADIO_BUCKETS ];
 			m_aiRoiShadowValues.Initialize();
 			
             // This is for Subset0, which is the current scan trace.
-            m_afSubset0_PeDataX = new float[ 2000 ];
+            m_afSubset0_PeDataX = new float[ PEChartGlobals.MAX_RADIO_BUCKETS ];
             m_afSubset0_PeDataX.Initialize();
             
-            m_aiSubset0_PeDataY = new int[ 2000 ];
+            m_aiSubset0_PeDataY = new int[ PEChartGlobals.MAX_RADIO_BUCKETS ];
             m_aiSubset0_PeDataY.Initialize();
             
-			for( int iWhichPt = 0; iWhichPt < 2000; iWhichPt++ )
+			for( int iWhichPt = 0; iWhichPt < PEChartGlobals.MAX_RADIO_BUCKETS; iWhichPt++ )
 			{
 				m_aiShadowValues[iWhichPt] = 0;
 				m_aiRoiShadowValues[iWhichPt] = 0;
@@ -685,7 +685,7 @@ namespace PECharts
 			// GUI keeps them.
 			if( bIsNewDaqSession )
 			{
-				for( int iWhichPt = 0; iWhichPt < 2000; iWhichPt++ )
+				for( int iWhichPt = 0; iWhichPt < PEChartGlobals.MAX_RADIO_BUCKETS; iWhichPt++ )
 				{
 					// Re-Initialize the Shadow arrays at the start of each new daq session
 					// We can't do anything about subsequent calls to CreateChart resulting from user requests to change chart types
