@@ -268,16 +268,16 @@ namespace PECharts
                 double dTransmitterBandwidth = PEChartGlobals.TransmitterBandwidth;
                 int iTransmitterSpacing = PEChartGlobals.TransmitterSpacing;
 
-			    int[]   aiTransmitterXLocations = new int[ PEChartGlobals.PointsPerScan ];
+			    int[]   aiTransmitterSignalStrengths = new int[ PEChartGlobals.PointsPerScan ];
 			    int[]   aiTransmitterLocations = new int[ 2000 ];
 			    
 			    // Returns the number of transmitters found. aiTransmitterLocations receives point
 			    // indices into PerceivedScannedFrequencies, one per transmitter.
-			    // aiTransmitterXLocations receives one value per scan point, and that value
+			    // aiTransmitterSignalStrengths receives one value per scan point, and that value
 			    // becomes the height of the subset 1 area.
 			    int iNumTransmitters = WhitespaceMgr.GetTransmitterLocations(
 				        dTransmitterBandwidth, iTransmitterSpacing, 
-				        ref aiTransmitterXLocations, ref aiTransmitterLocations, bSpaceTransmittersEqually ); 
+				        ref aiTransmitterSignalStrengths, ref aiTransmitterLocations, bSpaceTransmittersEqually ); 
 
 			    for( int iWhichTransmitter=0; iWhichTransmitter<iNumTransmitters; iWhichTransmitter++ )
 			    {
@@ -293,7 +293,7 @@ namespace PECharts
 			    for( int iWhichIdx = 0;     iWhichIdx < PEChartGlobals.PointsPerScan;     iWhichIdx++ )
 			    {
     				m_pesgo.PeData.X[ 1 /*TRANSMITTERS_SUBSET*/, iWhichIdx ] = PEChartGlobals.PerceivedScannedFrequencies[ iWhichIdx ];
-					m_pesgo.PeData.Y[ 1 /*TRANSMITTERS_SUBSET*/, iWhichIdx ] = aiTransmitterXLocations[ iWhichIdx ];
+					m_pesgo.PeData.Y[ 1 /*TRANSMITTERS_SUBSET*/, iWhichIdx ] = aiTransmitterSignalStrengths[ iWhichIdx ];
 			    }
 			    
 			    m_pesgo.PeFunction.ReinitializeResetImage();
