@@ -51,12 +51,12 @@ namespace PECharts
 			// Update the array and count of Transmitters
 			double dTransmitterBandwidth = PEChartGlobals.TransmitterBandwidth;
 			int iTransmitterSpacing = PEChartGlobals.TransmitterSpacing;
-			int[] aiLocatedTransmitterIndices = new int[ PEChartGlobals.PointsPerScan ];
+			int[] aiAllSignalStrengths = new int[ PEChartGlobals.PointsPerScan ];
 			// This fixed size of 2000 limits how many entries GetTransmitterLocations can return
 			// through this array.
-			int[] aiAllSignalStrengths = new int[ 2000 ];
+			int[] aiLocatedTransmitterIndices = new int[ 2000 ];
 			int iCountTransmitters = 0;
-			iCountTransmitters = WhitespaceMgr.GetTransmitterLocations( dTransmitterBandwidth, iTransmitterSpacing, ref aiLocatedTransmitterIndices, ref aiAllSignalStrengths, bSpaceTransmittersEqually );
+			iCountTransmitters = WhitespaceMgr.GetTransmitterLocations( dTransmitterBandwidth, iTransmitterSpacing, ref aiAllSignalStrengths, ref aiLocatedTransmitterIndices, bSpaceTransmittersEqually );
 			// At most 100 rows are shown no matter how many transmitters are found.
 			int iActualCountTransmitters = Math.Min( 100, iCountTransmitters );
 			gl.Items.Clear();
@@ -73,9 +73,9 @@ namespace PECharts
 						switch ( col )
 						{
 						case 0:
-							// Each value taken from aiAllSignalStrengths is used as an index into
+							// Each value taken from aiLocatedTransmitterIndices is used as an index into
 							// the scanned frequencies, and the result is converted from Hz to MHz.
-							double transmitterStartFrq = PEChartGlobals.PerceivedScannedFrequencies[ aiAllSignalStrengths[ row ] ];
+							double transmitterStartFrq = PEChartGlobals.PerceivedScannedFrequencies[ aiLocatedTransmitterIndices[ row ] ];
 							transmitterStartFrq /= 1000000.0D;
 							// The "#" format drops trailing zeros, so for example 433.92 MHz is
 							// shown without padding.
