@@ -89,7 +89,7 @@ namespace PECharts
 				Favorite[] aFavorites = PEChartGlobals.Favorites;
 				// This assumes Favorites holds at least 10 entries. A shorter array stops the loop
 				// through the catch, leaving only the rows already added.
-				for (int i = 0; i < 10; i++)
+				for (int i = 0; i < PEChartGlobals.MAX_FAVORITE_FREQUENCES; i++)
 				{
 					long frqFav_OriginalPerceived = (long)aFavorites[i].PerceivedFrequency;
 					// The range is half-open: the minimum is included and the maximum is not. Rows
