@@ -104,7 +104,6 @@ namespace PECharts
 
 						for (int col = 0; col < 3; col++)
 						{
-							string sMHzChnFrq;
 							GLSubItem subitem = new GLSubItem();
 							switch ( col )
 							{
@@ -115,8 +114,7 @@ namespace PECharts
 								case 1:
 									// The frequency is zero-padded to ten digits, so for example
 									// 433920000 is shown as "0433920000 Hz".
-									sMHzChnFrq = String.Format("{0:0000000000} Hz", (long)aFavorites[ i ].PerceivedFrequency);
-									subitem.Text = sMHzChnFrq;
+									subitem.Text = String.Format("{0:0000000000} Hz", (long)aFavorites[ i ].PerceivedFrequency);
 									break;
 								case 2:
 									// The strength starts at 0 until UpdateGridSignalStrengths
