@@ -47,7 +47,7 @@ namespace PECharts
 
             // Reads the first 10 favourites, so Favorites must hold at least 10 entries or this
             // throws.
-            for (int i=0; i<10; i++)
+            for (int i=0; i<PEChartGlobals.MAX_FAVORITE_FREQUENCES; i++)
                 oListPointLabels.Add(PEChartGlobals.Favorites[i].FriendlyName);
             PointLabels = oListPointLabels;
 
