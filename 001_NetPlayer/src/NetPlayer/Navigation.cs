@@ -87,8 +87,7 @@ namespace NetPlayer
 				// times 100 could overflow.
 				pct = (PEChartGlobals.LastScanHeatMap * 100) / ((double)PEChartGlobals.ListOfCurrentScans.Count);
 				sliderFilePos.Value = (int)pct;
-				GridCtrl.GlacialList gridA0 = frmMain.GridAccessPoints;
-				NetPlayerBssidGrid.UpdateGridOfAccessPoints(gridA0, VellaTra.BrineTec.BssidInfo.LogReader.BssidInfos, frmMain.m_MainForm.SplitContainer1);
+				NetPlayerBssidGrid.UpdateGridOfAccessPoints(frmMain.GridAccessPoints, VellaTra.BrineTec.BssidInfo.LogReader.BssidInfos, frmMain.m_MainForm.SplitContainer1);
 				m_ContourMap.HistoryTracker = 1;
 				break;
 			case UserAction.Slider:
@@ -180,23 +179,20 @@ namespace NetPlayer
 		{
          // now move the history vertical bar the correct distance along the time graph
          m_ContourMap.UpdateHistoryTracking(frmMain.IsMouseBeingDragged, iUseThisGraphPos);
-         GridCtrl.GlacialList gridA1 = frmMain.GridAccessPoints;
-         NetPlayerBssidGrid.UpdateBeaconStrengths(gridA1, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_ContourMap.HistoryTracker - 1);
+         NetPlayerBssidGrid.UpdateBeaconStrengths(frmMain.GridAccessPoints, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_ContourMap.HistoryTracker - 1);
 			
 		}
       else if (m_TimecourseChannels.IsVisible)
       { 
 			frmMain.TimecourseChannels.UpdateHistoryTracking(frmMain.IsMouseBeingDragged, iUseThisGraphPos);
-         GridCtrl.GlacialList gridA2 = frmMain.GridAccessPoints;
          // Each chart's tracker counts scans from 1, as its time label does, so one is removed
          // for the zero-based scan column.
-         NetPlayerBssidGrid.UpdateBeaconStrengths(gridA2, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_TimecourseChannels.HistoryTracker - 1);
+         NetPlayerBssidGrid.UpdateBeaconStrengths(frmMain.GridAccessPoints, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_TimecourseChannels.HistoryTracker - 1);
       }
       else if (m_TimecourseAPs.IsVisible)
       { 
 			m_TimecourseAPs.UpdateHistoryTracking(frmMain.IsMouseBeingDragged, iUseThisGraphPos);
-         GridCtrl.GlacialList gridA3 = frmMain.GridAccessPoints;
-         NetPlayerBssidGrid.UpdateBeaconStrengths(gridA3, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_TimecourseAPs.HistoryTracker - 1);
+         NetPlayerBssidGrid.UpdateBeaconStrengths(frmMain.GridAccessPoints, VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays, m_TimecourseAPs.HistoryTracker - 1);
       }
 		return true;
       }// end OnTrackerAndGridChange
