@@ -35,7 +35,6 @@ namespace NetPlayer
          m_TimecourseChannels = frmMain.TimecourseChannels;
          m_ContourMap = frmMain.ContourMap;
          m_TimecourseAPs = frmMain.TimecourseAPs;
-         _ = frmMain.m_MainForm;
       }
 
       public static Navigation Instance
