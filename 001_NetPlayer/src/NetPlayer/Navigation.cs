@@ -79,7 +79,7 @@ namespace NetPlayer
 			case UserAction.FileOpen:  // if done nothing yet then show the startup display
 				// Opening a file shows the first full window; with 500 scans and 100 target rows
 				// the window is scans 0..100 and the slider reads 20.
-				PEChartGlobals.LastScanHeatMap = (int) Math.Min(PEChartGlobals.ListOfCurrentScans.Count, frmMain.ContourMap.CountTargetRows);
+				PEChartGlobals.LastScanHeatMap = Math.Min(PEChartGlobals.ListOfCurrentScans.Count, frmMain.ContourMap.CountTargetRows);
 				PEChartGlobals.FirstScanHeatMap = PEChartGlobals.LastScanHeatMap - frmMain.ContourMap.CountTargetRows;
 				PEChartGlobals.FirstScanHeatMap = Math.Max(0, PEChartGlobals.FirstScanHeatMap);
 				// The multiply happens in int before the double divide, so a very large scan count
