@@ -97,12 +97,12 @@ namespace NetPlayer
                 {
                     // These are list column indexes 0, 1, 2, 3, 5 and 7 of the player's grid. If the
                     // list's columns are reordered, the report columns change too.
-                    string strSsid = item.SubItems[0].Text.ToString();
-                    string strBssid = item.SubItems[1].Text.ToString();
-                    string strChannel = item.SubItems[2].Text.ToString();
-                    string strStrength = item.SubItems[3].Text.ToString();
-                    string strQuality = item.SubItems[5].Text.ToString();
-                    string strEncryption = item.SubItems[7].Text.ToString();
+                    string strSsid = item.SubItems[0].Text;
+                    string strBssid = item.SubItems[1].Text;
+                    string strChannel = item.SubItems[2].Text;
+                    string strStrength = item.SubItems[3].Text;
+                    string strQuality = item.SubItems[5].Text;
+                    string strEncryption = item.SubItems[7].Text;
 
                     // The widths 16, 18, 3, 4, 10 and 6 set the column layout. Change them
                     // together with the header text passed to BeginBox.
