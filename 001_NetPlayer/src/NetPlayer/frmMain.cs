@@ -108,7 +108,7 @@ namespace NetPlayer
                     {
                         strVersion = string.Format("{0}.{1}.{2}", strMajor, strMinor, strBuild);
                     }
-                    PEChartGlobals.AppVersionString = strVersion.ToString();
+                    PEChartGlobals.AppVersionString = strVersion;
                 }
                 catch (Exception)
                 {
@@ -664,7 +664,7 @@ namespace NetPlayer
 
                         // The title shows only the part after the last backslash, upper-cased.
                         string[] fnameParts = fileName.Split(new char[] { '\\' });
-                        this.Text = "Sample Radio Labs :: NetPlayer -- " + fnameParts[fnameParts.Length - 1].ToUpper().ToString();
+                        this.Text = "Sample Radio Labs :: NetPlayer -- " + fnameParts[fnameParts.Length - 1].ToUpper();
                         this.Text += " [" + LogReader.LogfileDate + ", " + LogReader.LogfileStartTime + "]";
 
                         btnView.Visible = true;
