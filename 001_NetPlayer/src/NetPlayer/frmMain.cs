@@ -565,7 +565,7 @@ namespace NetPlayer
                 {
                     // Column 1 is the "BSSID (MAC)" column. Multiselect is off, so at most one
                     // row's text ends up here.
-                    ssidName = item.SubItems[1].Text.ToString();
+                    ssidName = item.SubItems[1].Text;
                 }
                 if (item.SubItems[0].Checked == true)
                 {
