@@ -553,7 +553,7 @@ namespace NetPlayer
             GlacialList theGrid = (GlacialList)sender;
 
             // We might be in the process of getting the selected SSID line..
-            string ssidName = "";
+            string strBssid = "";
             // Rebuilt from every row's checkbox on each click, so the array mirrors the whole grid
             // and not just the clicked row.
             int[] bssidCheckedArray = new int[theGrid.Count];
@@ -565,7 +565,7 @@ namespace NetPlayer
                 {
                     // Column 1 is the "BSSID (MAC)" column. Multiselect is off, so at most one
                     // row's text ends up here.
-                    ssidName = item.SubItems[1].Text;
+                    strBssid = item.SubItems[1].Text;
                 }
                 if (item.SubItems[0].Checked == true)
                 {
@@ -594,7 +594,7 @@ namespace NetPlayer
                 {
                     // When the update gives no positive result, a selected row still redraws the
                     // AP timecourse, but only while that chart is shown.
-                    if ((ssidName.Length > 0) && m_TimecourseAPs.IsVisible)
+                    if ((strBssid.Length > 0) && m_TimecourseAPs.IsVisible)
                     {
                         TimerTimecourseAPs.Enabled = true;
                     }
