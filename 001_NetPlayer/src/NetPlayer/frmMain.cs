@@ -499,11 +499,11 @@ namespace NetPlayer
             // The array is indexed by grid row in Items order: 1 means checked and 0 means
             // unchecked.
             int[] bssidCheckedArray = new int[glacialAPs.Count];
-            int iCeaseIndex = 0;
+            int iItemIndex = 0;
             foreach (GLItem item in glacialAPs.Items)
             {
                 item.SubItems[0].Checked = true;
-                bssidCheckedArray[iCeaseIndex++] = 1;
+                bssidCheckedArray[iItemIndex++] = 1;
             }
             glacialAPs.Refresh();
 
@@ -526,11 +526,11 @@ namespace NetPlayer
         private void btnUnselectAll_Click(object sender, EventArgs e)
         {
             int[] bssidCheckedArray = new int[glacialAPs.Count];
-            int iCeaseIndex = 0;
+            int iItemIndex = 0;
             foreach (GLItem item in glacialAPs.Items)
             {
                 item.SubItems[0].Checked = false;
-                bssidCheckedArray[iCeaseIndex++] = 0;
+                bssidCheckedArray[iItemIndex++] = 0;
             }
             glacialAPs.Refresh();
 
@@ -557,7 +557,7 @@ namespace NetPlayer
             // Rebuilt from every row's checkbox on each click, so the array mirrors the whole grid
             // and not just the clicked row.
             int[] bssidCheckedArray = new int[theGrid.Count];
-            int iCeaseIndex = 0;
+            int iItemIndex = 0;
             foreach (GLItem item in theGrid.Items)
             {
                 // Always update the checked items everytime we click on the Grid...
@@ -569,11 +569,11 @@ namespace NetPlayer
                 }
                 if (item.SubItems[0].Checked == true)
                 {
-                    bssidCheckedArray[iCeaseIndex++] = 1;
+                    bssidCheckedArray[iItemIndex++] = 1;
                 }
                 else
                 {
-                    bssidCheckedArray[iCeaseIndex++] = 0;
+                    bssidCheckedArray[iItemIndex++] = 0;
                 }
             }
 
