@@ -18,8 +18,8 @@ namespace VellaTra.BrineTec.BssidInfo
 
       // Uppercasing both names makes the order case-insensitive, so "home" and "HOME" compare
       // equal.
-      string ssid_a = bssidInfoA.Ssid.ToUpper().ToString();
-      string ssid_b = bssidInfoB.Ssid.ToUpper().ToString();
+      string ssid_a = bssidInfoA.Ssid.ToUpper();
+      string ssid_b = bssidInfoB.Ssid.ToUpper();
       if (ssid_a.CompareTo(ssid_b) < 0)
         return -1;
       if (ssid_a.CompareTo(ssid_b) > 0)
