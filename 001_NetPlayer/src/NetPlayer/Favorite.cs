@@ -28,7 +28,7 @@ namespace NetPlayer
                 {
                     // The pet name is generated only while it is still empty, so a user-supplied
                     // name survives later frequency changes; 2412000000 Hz becomes "2412 MHz".
-                    m_strFriendlyName = String.Format("{0:#.##########} MHz", ((double)m_i64Frequency) / 1000000.0);
+                    m_strFriendlyName = String.Format("{0:#.##########} MHz", m_i64Frequency / 1000000.0);
                 }
 			}
 		}
