@@ -183,7 +183,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 {  m_strSignal_dBm = "-100";
                 }
                 // Non-numeric text throws here and leaves the old Rssi value in place.
-                int iRssi = Convert_dBm_To_Percent(Convert.ToInt32(m_strSignal_dBm.ToString()));
+                int iRssi = Convert_dBm_To_Percent(Convert.ToInt32(m_strSignal_dBm));
             m_strRssi = iRssi.ToString();
             }
         }
@@ -193,14 +193,14 @@ namespace VellaTra.BrineTec.BssidInfo
             get {
                 if (m_strSignal_dBm.Length < 1)
                 {  return "0.0";}
-                int i = Int32.Parse(m_strSignal_dBm.ToString());              // pull in the dBm and factor it
+                int i = Int32.Parse(m_strSignal_dBm);              // pull in the dBm and factor it
                  // dBm to milliwatts is 10^(dBm/10); -50 dBm is 0.00001 mW, then scaled by 10^6
                  // for display.
                  Double d = Math.Pow(10.0, ((double)i/10.0));
                  d *= (1000.0 * 1000.0);                // e-3 and e-6
                  string w = String.Format("{0:###.####}", d);
              
-                return w.ToString();                  // mW format
+                return w;                  // mW format
             }
         }
 
@@ -209,7 +209,7 @@ namespace VellaTra.BrineTec.BssidInfo
             get {
                 if (m_strSignal_dBm.Length < 1)
                 { return 0.0; }
-                int i = Int32.Parse(m_strSignal_dBm.ToString());              // pull in the dBm and factor it
+                int i = Int32.Parse(m_strSignal_dBm);              // pull in the dBm and factor it
                 // Plain milliwatts with no scaling; -30 dBm gives 0.001.
                 double d = Math.Pow(10.0, ((double)i / 10.0));
 
@@ -364,8 +364,8 @@ namespace VellaTra.BrineTec.BssidInfo
             BssidInfo ad = (BssidInfo) a;
             BssidInfo bd = (BssidInfo) b;
             // Case is ignored by upper-casing both names; the compare itself is culture-sensitive.
-            string strSsid_a = ad.Ssid.ToUpper().ToString();
-            string strSsid_b = bd.Ssid.ToUpper().ToString();
+            string strSsid_a = ad.Ssid.ToUpper();
+            string strSsid_b = bd.Ssid.ToUpper();
 
             if (strSsid_a.CompareTo( strSsid_b ) < 0)
             { return -1;
@@ -383,8 +383,8 @@ namespace VellaTra.BrineTec.BssidInfo
         {
             BssidInfo ad = (BssidInfo) a;
             BssidInfo bd = (BssidInfo) b;
-         string strBssid_a = ad.Bssid.ToUpper().ToString();
-         string strBssid_b = bd.Bssid.ToUpper().ToString();
+         string strBssid_a = ad.Bssid.ToUpper();
+         string strBssid_b = bd.Bssid.ToUpper();
             
             if ( strBssid_a.CompareTo( strBssid_b ) < 0)
             { return -1;
