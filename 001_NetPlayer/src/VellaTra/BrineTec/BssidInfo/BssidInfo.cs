@@ -196,7 +196,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 int i = Int32.Parse(m_strSignal_dBm);              // pull in the dBm and factor it
                  // dBm to milliwatts is 10^(dBm/10); -50 dBm is 0.00001 mW, then scaled by 10^6
                  // for display.
-                 Double d = Math.Pow(10.0, ((double)i/10.0));
+                 Double d = Math.Pow(10.0, (i/10.0));
                  d *= (1000.0 * 1000.0);                // e-3 and e-6
                  string w = String.Format("{0:###.####}", d);
              
@@ -211,7 +211,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 { return 0.0; }
                 int i = Int32.Parse(m_strSignal_dBm);              // pull in the dBm and factor it
                 // Plain milliwatts with no scaling; -30 dBm gives 0.001.
-                double d = Math.Pow(10.0, ((double)i / 10.0));
+                double d = Math.Pow(10.0, (i / 10.0));
 
                 return d;                  // mW format
             }
