@@ -68,7 +68,7 @@ public class Timecourse_017 : BasicTimecourse017
 				// set the vertical line to NOT be visible, dude.
 				// set the width of this "Line" object to zero to turn off visibility
 				m_LineHistoryTracker.LineThickness = 0;
-				((Control) m_LineHistoryTracker).Enabled = false;
+				m_LineHistoryTracker.Enabled = false;
 			}
 			else
 			{
@@ -77,8 +77,8 @@ public class Timecourse_017 : BasicTimecourse017
 				else
 					m_LineHistoryTracker.LineThickness = 0;
 
-				((Control) m_LineHistoryTracker).Height = m_pego.Height - SystemInformation.HorizontalScrollBarHeight;
-				((Control) m_LineHistoryTracker).Enabled = true;
+				m_LineHistoryTracker.Height = m_pego.Height - SystemInformation.HorizontalScrollBarHeight;
+				m_LineHistoryTracker.Enabled = true;
 			}
 		}
 		get
@@ -119,7 +119,7 @@ public class Timecourse_017 : BasicTimecourse017
 			
 			PeCommon.ConvertCoordinates_GraphToPixel(this.m_pego, ref DataPointAsPixel, ((double)(iUseThisGraphPos)), 0);
 
-			((Control) m_LineHistoryTracker).Location = new System.Drawing.Point(DataPointAsPixel.X,0);
+			m_LineHistoryTracker.Location = new System.Drawing.Point(DataPointAsPixel.X,0);
 			m_LineHistoryTracker.Refresh();
 
 			dXFinalResult = iUseThisGraphPos;
@@ -154,7 +154,7 @@ public class Timecourse_017 : BasicTimecourse017
 					return;
 				}
 				
-				((Control) m_LineHistoryTracker).Location = new System.Drawing.Point(m_ptLastMouseMoveWhileTracking.X,0);
+				m_LineHistoryTracker.Location = new System.Drawing.Point(m_ptLastMouseMoveWhileTracking.X,0);
 				
 				m_LineHistoryTracker.Refresh();
 			}
@@ -181,7 +181,7 @@ public class Timecourse_017 : BasicTimecourse017
 				// never replaces the last good position.
 				m_ptLastMouseMoveWhileTracking = m_pego.PeUserInterface.Cursor.LastMouseMove;  // ONLY time we can save last coordinates is during actual active dragging.
 
-				((Control) m_LineHistoryTracker).Location = new System.Drawing.Point(m_pego.PeUserInterface.Cursor.LastMouseMove.X,0);
+				m_LineHistoryTracker.Location = new System.Drawing.Point(m_pego.PeUserInterface.Cursor.LastMouseMove.X,0);
 
 				m_LineHistoryTracker.Refresh();
 				
@@ -255,7 +255,7 @@ public class Timecourse_017 : BasicTimecourse017
 			i++;
 		}  // end foreach
 
-		((Control) m_LineHistoryTracker).Height = m_pego.Height - SystemInformation.HorizontalScrollBarHeight;
+		m_LineHistoryTracker.Height = m_pego.Height - SystemInformation.HorizontalScrollBarHeight;
 
 		// Scrolling resets to the start so a newly loaded log is shown from its first scan.
 		m_pego.PeUserInterface.Scrollbar.HorzScrollPos = 0;
