@@ -16,16 +16,16 @@ public class Timecourse_017 : BasicTimecourse017
 	private KNOCKS.WinControls.Misc.Line m_LineHistoryTracker = null;
 	private static System.Drawing.Point m_ptLastMouseMoveWhileTracking = new System.Drawing.Point(0,0);
 
-	private int m_iPEChartGlobals_GraphHistoryTracker = 0;
+	private int m_iHistoryTracker = 0;
 	public int HistoryTracker
 	{
 		get
 		{
-			return m_iPEChartGlobals_GraphHistoryTracker;
+			return m_iHistoryTracker;
 		}
 		set
 		{
-			m_iPEChartGlobals_GraphHistoryTracker = value;
+			m_iHistoryTracker = value;
 		}
 	}
 
@@ -48,7 +48,7 @@ public class Timecourse_017 : BasicTimecourse017
 	public void InitExample2(KNOCKS.WinControls.Misc.Line lineHistoryTracker)
 	{
 		m_LineHistoryTracker = lineHistoryTracker;
-		m_iPEChartGlobals_GraphHistoryTracker = 0;
+		m_iHistoryTracker = 0;
 		m_bShowLineHistoryTracker = false;
 
 		YAxisLabel = "Sum of Beacon Quality Percentages";
@@ -190,14 +190,14 @@ public class Timecourse_017 : BasicTimecourse017
 
 		// The scan number shown is never below 1, while GetTimeStamp takes a zero-based index,
 		// hence the minus one; a drag landing at x = 0.8 still shows scan 1.
-		m_iPEChartGlobals_GraphHistoryTracker = (int) System.Math.Max(1, dXFinalResult);
+		m_iHistoryTracker = (int) System.Math.Max(1, dXFinalResult);
 		string strTimeStampOfHistFile = 
 			VellaTra.BrineTec.BssidInfo.LogReader.GetTimeStamp
-				  ( m_iPEChartGlobals_GraphHistoryTracker - 1);
+				  ( m_iHistoryTracker - 1);
 
 		Annotations annotations = new Annotations(m_pego);
 		string strResult = String.Format("[{0}]    {1}",
-		          m_iPEChartGlobals_GraphHistoryTracker,
+		          m_iHistoryTracker,
 		          strTimeStampOfHistFile
 		                );
 
