@@ -25,7 +25,7 @@ namespace PECharts.NetSurveyor
 
         bool                    m_bShowLineHistoryTracker = false;
 		KNOCKS.WinControls.Misc.Line    m_LineHistoryTracker;
-		Int32                   m_iPEChartGlobals_GraphHistoryTracker = 0;
+		Int32                   m_iHistoryTracker = 0;
 
         /// <summary>
         /// Sets up the per-scan chart with 10 points and resets the tracker to hidden at position 0
@@ -34,7 +34,7 @@ namespace PECharts.NetSurveyor
         public void InitExample2(System.Collections.ArrayList aoBssidInfos, double StartTime, GridCtrl.GlacialList gl, KNOCKS.WinControls.Misc.Line lineHistoryTracker)
         {
 			m_LineHistoryTracker = lineHistoryTracker;
-			m_iPEChartGlobals_GraphHistoryTracker = 0;
+			m_iHistoryTracker = 0;
 			m_bShowLineHistoryTracker = false;
 			this.YAxisLabel = "Beacon Quality (%)";
 			this.XAxisLabel = "Scan #";
@@ -85,8 +85,8 @@ namespace PECharts.NetSurveyor
 
 		public Int32 HistoryTracker
 		{
-			get { return m_iPEChartGlobals_GraphHistoryTracker; }
-			set { m_iPEChartGlobals_GraphHistoryTracker = value; }
+			get { return m_iHistoryTracker; }
+			set { m_iHistoryTracker = value; }
 		}
 
 		public bool ShowLineHistoryTracker
@@ -188,14 +188,14 @@ namespace PECharts.NetSurveyor
 			}
 
 			// update the HistoryTracker graph pos
-			m_iPEChartGlobals_GraphHistoryTracker = (Int32)Math.Max(1, dUsePointX);			
+			m_iHistoryTracker = (Int32)Math.Max(1, dUsePointX);			
 
 			// show the timestamp next to the Plot/Zoom area
 			// 1.  Retrieve timestamp
-			string strTimestamp = VellaTra.BrineTec.BssidInfo.LogReader.GetTimeStamp(m_iPEChartGlobals_GraphHistoryTracker - 1);
+			string strTimestamp = VellaTra.BrineTec.BssidInfo.LogReader.GetTimeStamp(m_iHistoryTracker - 1);
 			// 2.  Annotate HistoryTracker
             Annotations anno = new Annotations(m_pesgo);
-			string strPosTxt = String.Format("[{0}]    {1}", m_iPEChartGlobals_GraphHistoryTracker, strTimestamp);
+			string strPosTxt = String.Format("[{0}]    {1}", m_iHistoryTracker, strTimestamp);
 			anno.UpdateGridCoordinates(strPosTxt);
 		}
 
