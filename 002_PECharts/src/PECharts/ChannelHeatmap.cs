@@ -33,7 +33,7 @@ namespace PECharts
 		public static int POINTS_PER_CHANNEL = 10;
 
 		private Line m_LineHistoryTracker = null;
-		private int m_iPEChartGlobals_GraphHistoryTracker = 0;
+		private int m_iHistoryTracker = 0;
 		private bool m_bShowLineHistoryTracker = false;
 
 		/// <summary>
@@ -44,7 +44,7 @@ namespace PECharts
 		{
 			m_LineHistoryTracker = lineHistoryTracker;
 
-			m_iPEChartGlobals_GraphHistoryTracker = 0;
+			m_iHistoryTracker = 0;
 			m_bShowLineHistoryTracker = false;
 
 
@@ -94,8 +94,8 @@ namespace PECharts
 
 		public int HistoryTracker
 		{
-			get{return m_iPEChartGlobals_GraphHistoryTracker;}
-			set{m_iPEChartGlobals_GraphHistoryTracker = value;}
+			get{return m_iHistoryTracker;}
+			set{m_iHistoryTracker = value;}
 		}
 
 		public Line LineHistoryTracker
@@ -198,11 +198,11 @@ namespace PECharts
 
 			// The row is clamped to at least 1 and cast toward zero. GetTimeStamp is given row-1,
 			// so row 1 reads timestamp 0; the label reads e.g. "[12]    " plus the timestamp.
-			m_iPEChartGlobals_GraphHistoryTracker = (int)Math.Max(1, y);
-			string timestamp = VellaTra.BrineTec.BssidInfo.LogReader.GetTimeStamp(m_iPEChartGlobals_GraphHistoryTracker-1);
+			m_iHistoryTracker = (int)Math.Max(1, y);
+			string timestamp = VellaTra.BrineTec.BssidInfo.LogReader.GetTimeStamp(m_iHistoryTracker-1);
 		    {
 				Annotations anno = new Annotations(m_pesgo);
-				string emphasise_timestamp = string.Format("[{0}]    {1}", m_iPEChartGlobals_GraphHistoryTracker, timestamp);
+				string emphasise_timestamp = string.Format("[{0}]    {1}", m_iHistoryTracker, timestamp);
 				anno.UpdateGridCoordinates(emphasise_timestamp);
 		    }
 		}
