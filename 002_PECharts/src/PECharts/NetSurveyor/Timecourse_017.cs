@@ -117,7 +117,7 @@ public class Timecourse_017 : BasicTimecourse017
 			
 			System.Drawing.Point DataPointAsPixel = new System.Drawing.Point(0,0);
 			
-			PeCommon.ConvertCoordinates_GraphToPixel(this.m_pego, ref DataPointAsPixel, ((double)(iUseThisGraphPos)), 0);
+			PeCommon.ConvertCoordinates_GraphToPixel(this.m_pego, ref DataPointAsPixel, iUseThisGraphPos, 0);
 
 			m_LineHistoryTracker.Location = new System.Drawing.Point(DataPointAsPixel.X,0);
 			m_LineHistoryTracker.Refresh();
@@ -246,7 +246,7 @@ public class Timecourse_017 : BasicTimecourse017
 				// X values are 1-based scan numbers, matching the point labels and the minus one
 				// in UpdateHistoryTracking.
 				this.m_pego.PeData.X[j, i] = i + 1;
-				this.m_pego.PeData.Y[j, i] = (float)PERSO_ChanData[j];
+				this.m_pego.PeData.Y[j, i] = PERSO_ChanData[j];
 			}
 
 			this.m_pego.PeString.PointLabels[i] = System.Convert.ToString(i + 1);
