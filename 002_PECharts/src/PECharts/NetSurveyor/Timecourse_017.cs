@@ -229,8 +229,7 @@ public class Timecourse_017 : BasicTimecourse017
 			// calculate sum of all channels (mustn't overcome BasicTimecourse017.m_fMaxValChannelTimecourse)
 			for (int index = 0; index < nSubsets; index++)
 			{
-				int value = channels[index];
-				PERSO_ChanData[index] += value;
+				PERSO_ChanData[index] += channels[index];
 				// The maximum is static and shared by every chart using BasicTimecourse017, and
 				// only ever grows, so the Y scale never shrinks between logs.
 				if (PERSO_ChanData[index] > BasicTimecourse017.m_fMaxValChannelTimecourse)
