@@ -111,8 +111,7 @@ namespace PECharts.NetSurveyor
 			// from pixel (0,0).
 			if (iUseThisGraphPos == 1)
 			{
-				System.Drawing.Point ptZero = new System.Drawing.Point(0,0);
-				m_ptLastMouseMoveWhileTracking = ptZero;
+				m_ptLastMouseMoveWhileTracking = new System.Drawing.Point(0,0);
 			}
 
 			// use the passed-in value to position this line
