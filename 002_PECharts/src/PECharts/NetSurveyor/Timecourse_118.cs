@@ -423,12 +423,10 @@ namespace PECharts.NetSurveyor
         #region Update Chart
 		/// <summary>
 		/// Appends one real-time sample per AP at m_nRealTimeCounter. The X value is the passed
-		/// date value (held in dYValue). Returns false if the chart is disposed or any step throws.
+		/// date value (dOleDateTime). Returns false if the chart is disposed or any step throws.
 		/// </summary>
 		public bool UpdateChart(System.Collections.ArrayList aoBssidInfos, double dOleDateTime, GridCtrl.GlacialList gl)
 		{
-			double dYValue = dOleDateTime;
-
 			try			
 			{
 				if (this.m_pesgo.IsDisposed == true)
@@ -466,7 +464,7 @@ namespace PECharts.NetSurveyor
 			
 				for (int iSsid = 0; iSsid < aoBssidInfos.Count; iSsid ++)
 				{
-					m_pesgo.PeData.Xii[iSsid, m_nRealTimeCounter] = dYValue;
+					m_pesgo.PeData.Xii[iSsid, m_nRealTimeCounter] = dOleDateTime;
 					m_pesgo.PeData.Y[iSsid, m_nRealTimeCounter] = afGridRssiSample[iSsid];
 				}
 
@@ -475,7 +473,7 @@ namespace PECharts.NetSurveyor
 				m_nRealTimeCounter ++;
 
 				// shift zoom?
-				if (dYValue > m_dZoomEnd)
+				if (dOleDateTime > m_dZoomEnd)
 				{
 					// The zoom window moves forward by a small step and keeps its full width. Its
 					// left edge of ManualMinX is set from the second stored X value.
