@@ -248,7 +248,7 @@ namespace PECharts.NetSurveyor
 					// Row i of the log array must line up with index i of aoBssidInfos.
 					int iRssi_dbm = VellaTra.BrineTec.BssidInfo.LogReader.ListOfBeaconStrengthArrays[i, iWhichPt];
                     int iRssi_Percent = VellaTra.BrineTec.BssidInfo.BssidInfo.Convert_dBm_To_Percent(iRssi_dbm);
-					afGridRssiSample[i] = (float)iRssi_Percent;
+					afGridRssiSample[i] = iRssi_Percent;
 				}
 
 				// ADD THIS SAMPLE TO THE ARRAY
