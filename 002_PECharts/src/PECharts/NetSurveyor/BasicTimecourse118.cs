@@ -165,10 +165,10 @@ public class BasicTimecourse118
 
 
 		// ZOOM : on
-		m_dZoomInterval = (double) 0.0020833333333333333;
+		m_dZoomInterval = 0.0020833333333333333;
 		// The window is 0.0020833 days (three minutes); the small step is one sixth of it, thirty
 		// seconds.
-		m_dZoomSmallInterval = (double) (m_dZoomInterval / 6);
+		m_dZoomSmallInterval = m_dZoomInterval / 6;
 		m_dZoomStart = m_dStartTime;
 		m_dZoomEnd  = m_dZoomStart + m_dZoomInterval;
 
