@@ -168,19 +168,19 @@ namespace PECharts.NetSurveyor
 			{
 				// X positions start at 1, so point i sits at x = i+1; for example, the third SSID
 				// is drawn at x = 3.
-				f = (float)(i+1);
+				f = i+1;
 				m_pego.PeData.X[0,i] = f;
 				m_pego.PeData.X[1,i] = f;
 				m_pego.PeData.X[2,i] = f;
 
 				f = afSnapshot[i];
-				m_pego.PeData.Y[0,i] = (double)f;
+				m_pego.PeData.Y[0,i] = f;
 
 				f = afRealtime[i];
-				m_pego.PeData.Y[1,i] = (double)f;
+				m_pego.PeData.Y[1,i] = f;
 
 				f = afDifferential[i];
-				m_pego.PeData.Y[2,i] = (double)f;
+				m_pego.PeData.Y[2,i] = f;
 			}
 
 			m_pego.PeUserInterface.Allow.FocalRect = false;
