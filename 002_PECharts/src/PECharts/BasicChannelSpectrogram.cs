@@ -169,7 +169,7 @@ namespace PECharts
                         // example, sweep 2 on channel 3 goes to index 182.
                         iCnt = iX + MAX_SWEEPS * iY;
 
-                        s_afMyYData[iCnt] = (float)nSamples[j];
+                        s_afMyYData[iCnt] = nSamples[j];
 
                         s_afMyZData[iCnt] = j;
                         s_afMyXData[iCnt] = i;
@@ -256,7 +256,7 @@ namespace PECharts
                 {
                     iCnt = iX + MAX_SWEEPS * iY;
 
-                    s_afMyYData[iCnt] = (float)nSamples[j];
+                    s_afMyYData[iCnt] = nSamples[j];
 
                     s_afMyZData[iCnt] = j;
                     s_afMyXData[iCnt] = i;
