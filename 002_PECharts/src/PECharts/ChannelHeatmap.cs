@@ -152,15 +152,15 @@ namespace PECharts
 				if(bIsMouseDragging == false)
 				{
 					PeCommon.ConvertCoordinates_PixelToGraph(m_pesgo, m_ptLastMouseMoveWhileTracking, ref x, ref y);
-					if((double)y > HIGH_TRACKER_CHECK)
+					if(y > HIGH_TRACKER_CHECK)
 					{
 						return;
 					}
-					if((double)y < LOW_TRACKER_CHECK)
+					if(y < LOW_TRACKER_CHECK)
 					{
 						return;
 					}
-					if((double)y < tempDataFirstScanHeatMap)
+					if(y < tempDataFirstScanHeatMap)
 					{
 						return;
 					}
@@ -174,15 +174,15 @@ namespace PECharts
 				{
 					//USE INTERNAL TIMER... ***REALTIME*** CROSSHAIR VIEWING...
 					PeCommon.ConvertCoordinates_PixelToGraph(m_pesgo, m_pesgo.PeUserInterface.Cursor.LastMouseMove, ref x, ref y);
-					if((double)y > HIGH_TRACKER_CHECK)
+					if(y > HIGH_TRACKER_CHECK)
 					{
 						return;
 					}
-					if((double)y < LOW_TRACKER_CHECK)
+					if(y < LOW_TRACKER_CHECK)
 					{
 						return;
 					}
-					if((double)y < tempDataFirstScanHeatMap)
+					if(y < tempDataFirstScanHeatMap)
 					{
 						return;
 					}
