@@ -363,7 +363,7 @@ namespace PECharts
 			double fScanRowVal = 0.0;
 			for(int i=0; i<iPointsPerScan; i++)
 			{
-				fScanRowVal = (double)aiScanRow[i];
+				fScanRowVal = aiScanRow[i];
 				fScanRowVal = fScanRowVal * m_fHeatmapSliderScalingFactor;
 
 				aiScanRow[i] = (int)(fScanRowVal / 8.0);
@@ -388,7 +388,7 @@ namespace PECharts
 			double fScanRowVal = 0.0;
 			for(int i=0; i<iPointsPerScan; i++)
 			{
-				fScanRowVal = (double)afScanRow[i];
+				fScanRowVal = afScanRow[i];
 				fScanRowVal = fScanRowVal * m_fHeatmapSliderScalingFactor;
 
 				afScanRow[i] = (float)fScanRowVal / 8f;
@@ -426,7 +426,7 @@ namespace PECharts
 					for(int j=0; j<250; j++)
 					{
 						for (int jValueFloat=0; jValueFloat<MAX_COLS; jValueFloat++)
-						{	myEmptyColumn[jValueFloat] = ((float)iEmptyColumnFillValue);
+						{	myEmptyColumn[jValueFloat] = iEmptyColumnFillValue;
 						}
 
 						PEChartGlobals.CircQHeatMap.Add(myEmptyColumn);
@@ -521,7 +521,7 @@ namespace PECharts
 							if((i >= 0) && (i < m_pesgo.PeData.Points))
 							{
 								BasicHeatmap.s_afMyYData[k] = afCircQuadRow2[i];
-								BasicHeatmap.s_afMyZData[k] = (float)j+1;
+								BasicHeatmap.s_afMyZData[k] = j+1;
 								k++;
 							}
 						}
