@@ -373,9 +373,9 @@ namespace PECharts
 				{
 					aiScanRow[i] = 0;
 				}
-				else if(aiScanRow[i] > 31)
+				else if(aiScanRow[i] > MAX_VAL_HEATMAP)
 				{	
-					aiScanRow[i] = 31;
+					aiScanRow[i] = MAX_VAL_HEATMAP;
 				}
 			}
 		}
@@ -398,9 +398,9 @@ namespace PECharts
 				{
 					afScanRow[i] = 0;
 				}
-				else if(afScanRow[i] > 31)
+				else if(afScanRow[i] > MAX_VAL_HEATMAP)
 				{	
-					afScanRow[i] = 31;
+					afScanRow[i] = MAX_VAL_HEATMAP;
 				}
 			}
 		}
