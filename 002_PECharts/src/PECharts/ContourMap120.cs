@@ -153,9 +153,9 @@ namespace PECharts
             {
                aiScanRow[itemp] = 0;
             }
-            else if (aiScanRow[itemp] > 31)
+            else if (aiScanRow[itemp] > MAX_VAL_HEATMAP)
             {
-               aiScanRow[itemp] = 31;
+               aiScanRow[itemp] = MAX_VAL_HEATMAP;
             }
          }
       }
@@ -183,9 +183,9 @@ namespace PECharts
             {
                afScanRow[itemp] = 0;
             }
-            else if (afScanRow[itemp] > 31)
+            else if (afScanRow[itemp] > MAX_VAL_HEATMAP)
             {
-               afScanRow[itemp] = 31;
+               afScanRow[itemp] = MAX_VAL_HEATMAP;
             }
          }
       }
