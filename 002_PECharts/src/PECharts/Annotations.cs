@@ -231,7 +231,7 @@ namespace PECharts
             // The format "#.##########" shows up to ten decimals and drops trailing zeros.
             // 100000000 gives "100 MHz", and a value under 1 MHz loses its leading zero, e.g. ".5
             // MHz".
-            string strFreq = string.Format("{0:#.##########} MHz", (double) (lFreq / 1000000.0));
+            string strFreq = string.Format("{0:#.##########} MHz", lFreq / 1000000.0);
             string strCombined = "[" + strFreq + ", " + strDbmPower + " dBm]";
             m_pesgo.PeAnnotation.Graph.Y[iCurrentAnnotation] = dYPos;
             m_pesgo.PeAnnotation.Graph.X[iCurrentAnnotation] = dXPos;
@@ -269,7 +269,7 @@ namespace PECharts
             long lFreq = (long)dXPos;
 
             string strDbmPower = Helper.SignalStrength_RawToDbm((float)dYPos);
-            string strFreq = string.Format("{0:#.##########} MHz", (double)(lFreq / 1000000.0));
+            string strFreq = string.Format("{0:#.##########} MHz", lFreq / 1000000.0);
 
             string strCombined = strFreq;
             
@@ -496,9 +496,9 @@ namespace PECharts
 
             // The label is drawn 10 units above the bar value and one position to the right, e.g.
             // bar 3 with value 40 puts its text at X 4, Y 50.
-            m_pego.PeAnnotation.Graph.Y[iCurrentAnnotation] = (double)iYPos + (double) 10.0;
+            m_pego.PeAnnotation.Graph.Y[iCurrentAnnotation] = iYPos + 10.0;
 
-            m_pego.PeAnnotation.Graph.X[iCurrentAnnotation] = (double)iXPos + (double) 1.0;
+            m_pego.PeAnnotation.Graph.X[iCurrentAnnotation] = iXPos + 1.0;
             // A text annotation takes a shape, as the zoom box's title does; bShow false hides it.
             m_pego.PeAnnotation.Graph.Type[iCurrentAnnotation] = bShow ? (int)GraphAnnotationType.RoundRectMedium : (int)GraphAnnotationType.NoType;
             m_pego.PeAnnotation.Graph.Color[iCurrentAnnotation] = Color.FromArgb(225, 162, 30);
