@@ -96,12 +96,9 @@ namespace PECharts
          fChartXPos = 0.0;
          fChartYPos = 0.0;
 
-         int mouseX = mousePt.X;    // to or from the pesgo control
-         int mouseY = mousePt.Y;
-
          int iWindow = 0;          // Window number
-         int pixelX = mouseX;      // horizontal pixel location
-         int pixelY = mouseY;      // vertical pixel location
+         int pixelX = mousePt.X;   // horizontal pixel location
+         int pixelY = mousePt.Y;   // vertical pixel location
          // Window 0 and the three false flags ask for a pixel-to-graph conversion into the ref
          // doubles.
          m_pesgo.PeFunction.ConvPixelToGraph(ref iWindow, ref pixelX, ref pixelY,
