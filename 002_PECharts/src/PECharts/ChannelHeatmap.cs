@@ -557,9 +557,9 @@ namespace PECharts
 			}
 			for(int i=0; i<aoSsidInfos.Count; i++)
 			{
-				// The values go through ToString and ToInt32; a non-numeric value throws here.
-				int iRssi = System.Convert.ToInt32(((BssidInfo)aoSsidInfos[i]).Rssi.ToString());
-				int iChannel = System.Convert.ToInt32(((BssidInfo)aoSsidInfos[i]).Channel.ToString());
+				// The values go through ToInt32; a non-numeric value throws here.
+				int iRssi = System.Convert.ToInt32(((BssidInfo)aoSsidInfos[i]).Rssi);
+				int iChannel = System.Convert.ToInt32(((BssidInfo)aoSsidInfos[i]).Channel);
 				if((iChannel >= 1) && (iChannel <= NCHANNELS))
 				{
 					for(int j=0; j<POINTS_PER_CHANNEL; j++)
