@@ -52,8 +52,8 @@ namespace PECharts
             {
                 try
                 {
-                    int iRssi = Convert.ToInt32(((VellaTra.BrineTec.BssidInfo.BssidInfo)oSsidBssidInfoList[iIter_BssidInfoPtr]).Rssi.ToString());
-                    int iChannel = Convert.ToInt32(((VellaTra.BrineTec.BssidInfo.BssidInfo)oSsidBssidInfoList[iIter_BssidInfoPtr]).Channel.ToString());
+                    int iRssi = Convert.ToInt32(((VellaTra.BrineTec.BssidInfo.BssidInfo)oSsidBssidInfoList[iIter_BssidInfoPtr]).Rssi);
+                    int iChannel = Convert.ToInt32(((VellaTra.BrineTec.BssidInfo.BssidInfo)oSsidBssidInfoList[iIter_BssidInfoPtr]).Channel);
                     // Only channels 1 to NCHANNELS are counted, stored at index channel minus 1;
                     // other channels are left out.
                     if (iChannel >= 1 && iChannel <= ChannelHeatmap.NCHANNELS)
