@@ -78,11 +78,11 @@ namespace PECharts.NetSurveyor
             // Indexed by the BSSID list, not by the headers, so more BSSIDs than slots throws.
             foreach (VellaTra.BrineTec.BssidInfo.BssidInfo oBssidInf in oSsidBssidInfoList)
             {
-                arrfVal[iPointCount] = Convert.ToInt32(oBssidInf.Rssi.ToString());
+                arrfVal[iPointCount] = Convert.ToInt32(oBssidInf.Rssi);
                 try
                 {
-                    arrfDiffVal[iPointCount] = Convert.ToInt32(oBssidInf.RssiDifferential.ToString());
-                    arrfSnapVal[iPointCount] = Convert.ToInt32(oBssidInf.RssiSnapshot.ToString());
+                    arrfDiffVal[iPointCount] = Convert.ToInt32(oBssidInf.RssiDifferential);
+                    arrfSnapVal[iPointCount] = Convert.ToInt32(oBssidInf.RssiSnapshot);
                 }//try
                 catch (Exception /*oEx*/)
                 {
