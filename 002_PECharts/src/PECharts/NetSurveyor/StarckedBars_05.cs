@@ -122,8 +122,8 @@ namespace PECharts.NetSurveyor
 				{
 					// Rssi and Channel are parsed from text each time, so a non-numeric value
 					// throws here and aborts the whole redraw.
-					int iSignalStrength_The_Beacon_Quality = Convert.ToInt32( ((BssidInfo)oBssidInfos[ iSubset ]).Rssi.ToString() );
-					int iChannel_The_BssidInfos_Channel = Convert.ToInt32( ((BssidInfo)oBssidInfos[ iSubset ]).Channel.ToString() );
+					int iSignalStrength_The_Beacon_Quality = Convert.ToInt32( ((BssidInfo)oBssidInfos[ iSubset ]).Rssi );
+					int iChannel_The_BssidInfos_Channel = Convert.ToInt32( ((BssidInfo)oBssidInfos[ iSubset ]).Channel );
 					// Point index i stands for channel i+1. For example, an access point on
 					// channel 6 gets its value only at iDataPoint 5 and zero in every other
 					// column, so the stacks never mix channels.
@@ -139,7 +139,7 @@ namespace PECharts.NetSurveyor
 			// A single access point is named in the subtitle rather than in subset labels.
 			if ( oBssidInfos.Count == 1 )
 			{
-				m_pego.PeString.SubTitle = "[" + ((BssidInfo)oBssidInfos[0]).Ssid.ToString() + "]";
+				m_pego.PeString.SubTitle = "[" + ((BssidInfo)oBssidInfos[0]).Ssid + "]";
 				m_pego.PeFont.SubTitle.Font = "Courier New";
                 m_pego.PeFont.SubTitle.Bold = false;
 			}
