@@ -337,11 +337,11 @@ public class Timecourse_017 : BasicTimecourse017
 			// "-1" is used because channel are listed from 1 to 15 but indexes from PERSO_ChanData are from 0 to 14 !
 			// we have to watch if channel is not superior to nSubsets, eg. 12 on some APs 
 			// and if it is not = -1, eg. if it's a bonded channel
-			int i = Convert.ToInt32((((VellaTra.BrineTec.BssidInfo.BssidInfo) aBssidInfoListToShow[new_stuff_index]).Channel).ToString());
+			int i = Convert.ToInt32(((VellaTra.BrineTec.BssidInfo.BssidInfo) aBssidInfoListToShow[new_stuff_index]).Channel);
 			// Channels outside 1..NCHANNELS, such as -1 for bonded channels, are skipped; in
 			// range, channel 1 maps to slot 0.
 			if ( i >= 1 && i <= ChannelHeatmap.NCHANNELS )
-				PERSO_ChanData[i-1] += Convert.ToInt32((((VellaTra.BrineTec.BssidInfo.BssidInfo) aBssidInfoListToShow[new_stuff_index]).Rssi).ToString());
+				PERSO_ChanData[i-1] += Convert.ToInt32(((VellaTra.BrineTec.BssidInfo.BssidInfo) aBssidInfoListToShow[new_stuff_index]).Rssi);
 		}
 
 		// Initialize default minimum value for scale
