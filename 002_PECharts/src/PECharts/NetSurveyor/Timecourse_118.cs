@@ -346,7 +346,7 @@ namespace PECharts.NetSurveyor
 			
 			foreach (VellaTra.BrineTec.BssidInfo.BssidInfo oBssidInfo in aoBssidInfos)
 			{
-				string strSsid = oBssidInfo.Ssid.ToString();
+				string strSsid = oBssidInfo.Ssid;
 				astrSsidList.Add(strSsid);
 			}
 
@@ -360,7 +360,7 @@ namespace PECharts.NetSurveyor
 
 			foreach (VellaTra.BrineTec.BssidInfo.BssidInfo oBssidInfo in aoBssidInfos)
 			{
-				string strBssid = oBssidInfo.Bssid.ToString();
+				string strBssid = oBssidInfo.Bssid;
 				astrBssidList.Add(strBssid);
 			}
 
@@ -442,7 +442,7 @@ namespace PECharts.NetSurveyor
 				{
 					// Stores raw RSSI as the number text parses to; unlike the per-scan path, no
 					// percent conversion is done here.
-					afGridRssiSample[i] = System.Convert.ToInt32(((VellaTra.BrineTec.BssidInfo.BssidInfo)aoBssidInfos[i]).Rssi.ToString());
+					afGridRssiSample[i] = System.Convert.ToInt32(((VellaTra.BrineTec.BssidInfo.BssidInfo)aoBssidInfos[i]).Rssi);
 				}
 
 				// Add sample to X in array 
