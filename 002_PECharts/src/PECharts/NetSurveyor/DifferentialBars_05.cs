@@ -64,10 +64,10 @@ namespace PECharts.NetSurveyor
 
             int iPointCount = 0;
             // At least 100 slots, and more when there are more SSID headers.
-            float[] arrfVal = new float[Helper.LargerInt(100, oSsidHeaders.Count)];
-            float[] arrfDiffVal = new float[Helper.LargerInt(100, oSsidHeaders.Count)];
-            float[] arrfSnapVal = new float[Helper.LargerInt(100, oSsidHeaders.Count)];
-            for (int iIter = 0; iIter < Helper.LargerInt(100, oSsidHeaders.Count); iIter++)
+            float[] arrfVal = new float[Helper.LargerInt(MAX_BSSIDS, oSsidHeaders.Count)];
+            float[] arrfDiffVal = new float[Helper.LargerInt(MAX_BSSIDS, oSsidHeaders.Count)];
+            float[] arrfSnapVal = new float[Helper.LargerInt(MAX_BSSIDS, oSsidHeaders.Count)];
+            for (int iIter = 0; iIter < Helper.LargerInt(MAX_BSSIDS, oSsidHeaders.Count); iIter++)
             {
                 arrfVal[iIter] = 0;
                 arrfDiffVal[iIter] = 0;
