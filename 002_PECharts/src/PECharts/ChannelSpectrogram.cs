@@ -21,7 +21,7 @@ namespace PECharts
             m_pe3do.PeString.SubTitle = "Spectrogram View";
 
             NSubsets = MAX_CHANNELS;
-            NDataPoints = 60;
+            NDataPoints = MAX_SWEEPS;
 
             // Redraw
             CreateChart(true);
