@@ -31,7 +31,7 @@ namespace PECharts
             if (m_strFriendlyName.Length == 0)
             {
                // For example, 101500000 Hz becomes "101.5 MHz".
-               m_strFriendlyName = String.Format("{0:#.##########} MHz", (double)(m_fPerceivedFrequency / 1000000.0));
+               m_strFriendlyName = String.Format("{0:#.##########} MHz", m_fPerceivedFrequency / 1000000.0);
             }
          }
       }
