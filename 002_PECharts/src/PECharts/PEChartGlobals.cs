@@ -219,7 +219,7 @@ namespace PECharts {
         // Each favourite starts at the correction value, and its friendly name is that value shown
         // in MHz to up to ten decimals.
         m_aoFavorites[i].PerceivedFrequency = PerceivedFreqCorrection;
-        m_aoFavorites[i].FriendlyName = String.Format("{0:0.##########} MHz", (double)(m_aoFavorites[i].PerceivedFrequency / 1000000.00));
+        m_aoFavorites[i].FriendlyName = String.Format("{0:0.##########} MHz", m_aoFavorites[i].PerceivedFrequency / 1000000.00);
       }
       m_aiFavoriteFreqsRawSignalStrengths = new int[MAX_FAVORITE_FREQUENCES];
 
