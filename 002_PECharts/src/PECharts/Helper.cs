@@ -490,13 +490,11 @@ namespace PECharts
         
         public static void ConvertMSecs_To_HoursMinsSecs(uint dwElapsedTimeInMSecs, ref uint uiHours, ref uint uiMinutes, ref uint uiSeconds )
         {
-            uint x = 0;
             uint y = 0;
-            x = dwElapsedTimeInMSecs;
             // Whole hours are taken first, then minutes and seconds from the remainder. Leftover
             // milliseconds are dropped. For example, 3725500 gives 1 h 2 min 5 s.
-            uiHours = x / MSECS_PER_HOUR;
-            y = x % MSECS_PER_HOUR;
+            uiHours = dwElapsedTimeInMSecs / MSECS_PER_HOUR;
+            y = dwElapsedTimeInMSecs % MSECS_PER_HOUR;
             uiMinutes = y / MSECS_PER_MINUTE;
             y = y % MSECS_PER_MINUTE;
             uiSeconds = y / MSECS_PER_SECOND;
