@@ -490,14 +490,14 @@ namespace PECharts
         
         public static void ConvertMSecs_To_HoursMinsSecs(uint dwElapsedTimeInMSecs, ref uint uiHours, ref uint uiMinutes, ref uint uiSeconds )
         {
-            uint y = 0;
+            uint uiRemainingMSecs = 0;
             // Whole hours are taken first, then minutes and seconds from the remainder. Leftover
             // milliseconds are dropped. For example, 3725500 gives 1 h 2 min 5 s.
             uiHours = dwElapsedTimeInMSecs / MSECS_PER_HOUR;
-            y = dwElapsedTimeInMSecs % MSECS_PER_HOUR;
-            uiMinutes = y / MSECS_PER_MINUTE;
-            y = y % MSECS_PER_MINUTE;
-            uiSeconds = y / MSECS_PER_SECOND;
+            uiRemainingMSecs = dwElapsedTimeInMSecs % MSECS_PER_HOUR;
+            uiMinutes = uiRemainingMSecs / MSECS_PER_MINUTE;
+            uiRemainingMSecs = uiRemainingMSecs % MSECS_PER_MINUTE;
+            uiSeconds = uiRemainingMSecs / MSECS_PER_SECOND;
         }
     }
 }
