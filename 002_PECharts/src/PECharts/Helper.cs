@@ -120,14 +120,14 @@ namespace PECharts
             // An empty string counts as zero. A null string throws on the Length check.
             if ( Value.Length == 0 )
             {
-                return (decimal)0;
+                return 0;
             }
             
             String strIn = Value.Replace(" ", "");
             
             // The current culture applies. No sign is allowed, so input such as "-5" throws
             // FormatException.
-            return (decimal)Decimal.Parse( 
+            return Decimal.Parse( 
                 strIn, System.Globalization.NumberStyles.AllowDecimalPoint | 
                 System.Globalization.NumberStyles.AllowThousands | 
                 System.Globalization.NumberStyles.AllowCurrencySymbol);
