@@ -230,7 +230,7 @@ namespace PECharts
             // The text is parsed with the current culture. For example, "2.4" with index 3 gives
             // 2400000000.
             decimal dFreq = System.Convert.ToDecimal( numText.Text.ToString() );
-            dFreq *= (decimal)iScaleFactor;
+            dFreq *= iScaleFactor;
 
             return dFreq;
         }
@@ -241,7 +241,7 @@ namespace PECharts
             long iScaleFactor = GetScaleFactor( cboHz );
 
             decimal dFreq = System.Convert.ToDecimal( e.Result );
-            dFreq *= (decimal)iScaleFactor;
+            dFreq *= iScaleFactor;
             return dFreq;
         }
 
