@@ -229,7 +229,7 @@ namespace PECharts
 
             // The text is parsed with the current culture. For example, "2.4" with index 3 gives
             // 2400000000.
-            decimal dFreq = System.Convert.ToDecimal( numText.Text.ToString() );
+            decimal dFreq = System.Convert.ToDecimal( numText.Text );
             dFreq *= iScaleFactor;
 
             return dFreq;
