@@ -300,20 +300,20 @@ namespace PECharts
 						oBssidInfo.Bssid = aBssidInfoItemRow.SubItems[ (int)PEChartGlobals.BssidInfoGridProps.ColumnNum.Bssid ].Text.ToString();
 						if ( aBssidInfoItemRow.SubItems[ (int)PEChartGlobals.BssidInfoGridProps.ColumnNum.Checkbox ].Checked )
 						{
-							oBssidInfo.IsChecked = "YES".ToString();
+							oBssidInfo.IsChecked = "YES";
 						}
 						else
 						{
-							oBssidInfo.IsChecked = "NO".ToString();
+							oBssidInfo.IsChecked = "NO";
 						}
 
 						if ( aBssidInfoItemRow.Selected )
 						{
-							oBssidInfo.IsSelected = "YES".ToString();
+							oBssidInfo.IsSelected = "YES";
 						}
 						else
 						{
-							oBssidInfo.IsSelected = "NO".ToString();
+							oBssidInfo.IsSelected = "NO";
 						}
 						
 						m_aoBssidInfos_CurrentGlacialList.Add( oBssidInfo );
