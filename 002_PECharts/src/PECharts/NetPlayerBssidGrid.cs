@@ -297,7 +297,7 @@ namespace PECharts
 					if ( aBssidInfoItemRow.SubItems[ (int)PEChartGlobals.BssidInfoGridProps.ColumnNum.Bssid ].Text.Length >= 2 )
 					{
 						BssidInfo oBssidInfo = new BssidInfo();
-						oBssidInfo.Bssid = aBssidInfoItemRow.SubItems[ (int)PEChartGlobals.BssidInfoGridProps.ColumnNum.Bssid ].Text.ToString();
+						oBssidInfo.Bssid = aBssidInfoItemRow.SubItems[ (int)PEChartGlobals.BssidInfoGridProps.ColumnNum.Bssid ].Text;
 						if ( aBssidInfoItemRow.SubItems[ (int)PEChartGlobals.BssidInfoGridProps.ColumnNum.Checkbox ].Checked )
 						{
 							oBssidInfo.IsChecked = "YES";
