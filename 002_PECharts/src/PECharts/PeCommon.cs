@@ -152,14 +152,14 @@ namespace PECharts
                 // Custom...
                 if (false == bAllowBarGraphs)
                 {
-                    m_pesgo.PePlot.Allow.Bar = (bool)false;
+                    m_pesgo.PePlot.Allow.Bar = false;
                 }
                 else
                 {
-                    m_pesgo.PePlot.Allow.Bar = (bool)true;
+                    m_pesgo.PePlot.Allow.Bar = true;
                     m_pesgo.PePlot.Option.GradientBars = (int)8;
                 } // *** ENDIF ***
-                m_pesgo.PePlot.Option.LineShadows = (bool)true;
+                m_pesgo.PePlot.Option.LineShadows = true;
             }
             else if (m_pe3do != null)
             {
@@ -176,17 +176,17 @@ namespace PECharts
                 // Custom...
                 if (false == bAllowBarGraphs)
                 {
-                    m_pego.PePlot.Allow.Bar = (bool)false;
-                    m_pego.PePlot.Allow.StackedData = (bool)false;
+                    m_pego.PePlot.Allow.Bar = false;
+                    m_pego.PePlot.Allow.StackedData = false;
                 }
                 else
                 {
-                    m_pego.PePlot.Allow.Bar = (bool)true;
-                    m_pego.PePlot.Allow.StackedData = (bool)true;
+                    m_pego.PePlot.Allow.Bar = true;
+                    m_pego.PePlot.Allow.StackedData = true;
                     m_pego.PePlot.Option.GradientBars = (int)8;
                     m_pego.PePlot.Method = GraphPlottingMethod.Bar;
                 } // *** ENDIF ***
-                m_pego.PePlot.Option.LineShadows = (bool)true;
+                m_pego.PePlot.Option.LineShadows = true;
             }
             else if (m_pepco != null)
             {
@@ -213,9 +213,9 @@ namespace PECharts
                 m_pesgo.PeFont.FontSize = Gigasoft.ProEssentials.Enums.FontSize.Medium;
                 // the font to display the labels in
                 m_pesgo.PeFont.Fixed = true;   // fixed version is way better in this case...
-                m_pesgo.PeFont.MainTitle.Bold = (bool)false;
-                m_pesgo.PeFont.SubTitle.Bold = (bool)false;
-                m_pesgo.PeFont.Label.Bold = (bool)false;  // otherwise it will look crappy.
+                m_pesgo.PeFont.MainTitle.Bold = false;
+                m_pesgo.PeFont.SubTitle.Bold = false;
+                m_pesgo.PeFont.Label.Bold = false;  // otherwise it will look crappy.
                 m_pesgo.PeColor.XAxis = System.Drawing.Color.White;
                 m_pesgo.PeColor.YAxis = System.Drawing.Color.White;
                 m_pesgo.PeConfigure.TextShadows = Gigasoft.ProEssentials.Enums.TextShadows.NoShadows;
@@ -232,9 +232,9 @@ namespace PECharts
                 m_pe3do.PeFont.FontSize = Gigasoft.ProEssentials.Enums.FontSize.Medium;
                 // the font to display the labels in
                 m_pe3do.PeFont.Fixed = true;   // fixed version is way better in this case...
-                m_pe3do.PeFont.MainTitle.Bold = (bool)false;
-                m_pe3do.PeFont.SubTitle.Bold = (bool)false;
-                m_pe3do.PeFont.Label.Bold = (bool)false;  // otherwise it will look crappy.
+                m_pe3do.PeFont.MainTitle.Bold = false;
+                m_pe3do.PeFont.SubTitle.Bold = false;
+                m_pe3do.PeFont.Label.Bold = false;  // otherwise it will look crappy.
                 m_pe3do.PeColor.XAxis = System.Drawing.Color.White;
                 m_pe3do.PeColor.YAxis = System.Drawing.Color.White;
                 m_pe3do.PeConfigure.TextShadows = Gigasoft.ProEssentials.Enums.TextShadows.NoShadows;
@@ -251,9 +251,9 @@ namespace PECharts
                 m_pego.PeFont.FontSize = Gigasoft.ProEssentials.Enums.FontSize.Medium;
                 // the font to display the labels in
                 m_pego.PeFont.Fixed = true;   // fixed version is way better in this case...
-                m_pego.PeFont.MainTitle.Bold = (bool)false;
-                m_pego.PeFont.SubTitle.Bold = (bool)false;
-                m_pego.PeFont.Label.Bold = (bool)false;  // otherwise it will look crappy.
+                m_pego.PeFont.MainTitle.Bold = false;
+                m_pego.PeFont.SubTitle.Bold = false;
+                m_pego.PeFont.Label.Bold = false;  // otherwise it will look crappy.
                 m_pego.PeColor.XAxis = System.Drawing.Color.White;
                 m_pego.PeColor.YAxis = System.Drawing.Color.White;
                 m_pego.PeConfigure.TextShadows = Gigasoft.ProEssentials.Enums.TextShadows.NoShadows;
@@ -276,7 +276,7 @@ namespace PECharts
             {
                 // Custom...
                 m_pesgo.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.NoStyle;
-                m_pesgo.PeColor.BitmapGradientMode = (bool)true;
+                m_pesgo.PeColor.BitmapGradientMode = true;
                 // The solid desk colour is emptied so that it does not cover the gradient.
                 m_pesgo.PeColor.Desk = System.Drawing.Color.Empty;
                 m_pesgo.PeColor.DeskGradientStart = clrStartGradient;
@@ -287,7 +287,7 @@ namespace PECharts
             {
                 // Custom...
                 m_pe3do.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.NoStyle;
-                m_pe3do.PeColor.BitmapGradientMode = (bool)true;
+                m_pe3do.PeColor.BitmapGradientMode = true;
                 m_pe3do.PeColor.Desk = System.Drawing.Color.Empty;
                 m_pe3do.PeColor.DeskGradientStart = clrStartGradient;
                 m_pe3do.PeColor.DeskGradientEnd = clrEndGradient;
@@ -297,7 +297,7 @@ namespace PECharts
             {
                 // Custom...
                 m_pego.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.NoStyle;
-                m_pego.PeColor.BitmapGradientMode = (bool)true;
+                m_pego.PeColor.BitmapGradientMode = true;
                 m_pego.PeColor.Desk = System.Drawing.Color.Empty;
                 m_pego.PeColor.DeskGradientStart = clrStartGradient;
                 m_pego.PeColor.DeskGradientEnd = clrEndGradient;
@@ -307,7 +307,7 @@ namespace PECharts
             {
                 // Custom...
                 m_pepco.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.NoStyle;
-                m_pepco.PeColor.BitmapGradientMode = (bool)true;
+                m_pepco.PeColor.BitmapGradientMode = true;
                 m_pepco.PeColor.Desk = System.Drawing.Color.Empty;
                 m_pepco.PeColor.DeskGradientStart = clrStartGradient;
                 m_pepco.PeColor.DeskGradientEnd = clrEndGradient;
@@ -327,28 +327,28 @@ namespace PECharts
 				case BackgroundStyle.Chart112:
                     if (m_pesgo != null)
                     {
-                        m_pesgo.PeColor.BitmapGradientMode = (bool)false;
+                        m_pesgo.PeColor.BitmapGradientMode = false;
                         m_pesgo.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.DarkNoBorder;
                         m_pesgo.PeGrid.LineControl = Gigasoft.ProEssentials.Enums.GridLineControl.Both;
                         m_pesgo.PeGrid.Option.YAxisLongTicks = true;
                     }
                     else if (m_pe3do != null)
                     {
-                        m_pe3do.PeColor.BitmapGradientMode = (bool)false;
+                        m_pe3do.PeColor.BitmapGradientMode = false;
                         m_pe3do.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.DarkNoBorder;
                         m_pe3do.PeGrid.LineControl = Gigasoft.ProEssentials.Enums.GridLineControl.Both;
                         m_pe3do.PeGrid.Option.YAxisLongTicks = true;
                     }
                     else if (m_pego != null)
                     {
-                        m_pego.PeColor.BitmapGradientMode = (bool)false;
+                        m_pego.PeColor.BitmapGradientMode = false;
                         m_pego.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.DarkNoBorder;
                         m_pego.PeGrid.LineControl = Gigasoft.ProEssentials.Enums.GridLineControl.Both;
                         m_pego.PeGrid.Option.YAxisLongTicks = true;
                     }
                     else  if (m_pepco != null)
                     {
-                        m_pepco.PeColor.BitmapGradientMode = (bool)false;
+                        m_pepco.PeColor.BitmapGradientMode = false;
                         m_pepco.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.DarkNoBorder;
                     } // *** ENDIF ***
 					break;
@@ -356,28 +356,28 @@ namespace PECharts
 				case BackgroundStyle.SimpleBars:
                     if (m_pesgo != null)
                     {
-                        m_pesgo.PeColor.BitmapGradientMode = (bool)false;
+                        m_pesgo.PeColor.BitmapGradientMode = false;
                         m_pesgo.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.DarkNoBorder;
                         m_pesgo.PeGrid.LineControl = Gigasoft.ProEssentials.Enums.GridLineControl.YAxis;
                         m_pesgo.PeGrid.Option.YAxisLongTicks = false;
                     }
                     else if (m_pe3do != null)
                     {
-                        m_pe3do.PeColor.BitmapGradientMode = (bool)false;
+                        m_pe3do.PeColor.BitmapGradientMode = false;
                         m_pe3do.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.DarkNoBorder;
                         m_pe3do.PeGrid.LineControl = Gigasoft.ProEssentials.Enums.GridLineControl.YAxis;
                         m_pe3do.PeGrid.Option.YAxisLongTicks = false;
                     }
                     else if (m_pego != null)
                     {
-                        m_pego.PeColor.BitmapGradientMode = (bool)false;
+                        m_pego.PeColor.BitmapGradientMode = false;
                         m_pego.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.DarkNoBorder;
                         m_pego.PeGrid.LineControl = Gigasoft.ProEssentials.Enums.GridLineControl.YAxis;
                         m_pego.PeGrid.Option.YAxisLongTicks = false;
                     }
                     else if (m_pepco != null)
                     {
-                        m_pepco.PeColor.BitmapGradientMode = (bool)false;
+                        m_pepco.PeColor.BitmapGradientMode = false;
                         m_pepco.PeColor.QuickStyle = Gigasoft.ProEssentials.Enums.QuickStyle.DarkNoBorder;
                     } // *** ENDIF ***
 					break;
@@ -607,7 +607,7 @@ namespace PECharts
 		{
             if (m_pesgo != null)
             {
-                m_pesgo.PeUserInterface.Cursor.PromptTracking = (bool)bEnabled;
+                m_pesgo.PeUserInterface.Cursor.PromptTracking = bEnabled;
                 m_pesgo.PeUserInterface.Cursor.PromptStyle = (CursorPromptStyle)CursorPromptStyle.XYValues;
                 m_pesgo.PeUserInterface.Cursor.PromptLocation = (CursorPromptLocation)eLocation;
             }
@@ -617,7 +617,7 @@ namespace PECharts
             }
             else if (m_pego != null)
             {
-                m_pego.PeUserInterface.Cursor.PromptTracking = (bool)bEnabled;
+                m_pego.PeUserInterface.Cursor.PromptTracking = bEnabled;
                 m_pego.PeUserInterface.Cursor.PromptStyle = (CursorPromptStyle)CursorPromptStyle.XYValues;
                 m_pego.PeUserInterface.Cursor.PromptLocation = (CursorPromptLocation)eLocation;
             }
