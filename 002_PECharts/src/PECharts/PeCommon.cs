@@ -157,7 +157,7 @@ namespace PECharts
                 else
                 {
                     m_pesgo.PePlot.Allow.Bar = true;
-                    m_pesgo.PePlot.Option.GradientBars = (int)8;
+                    m_pesgo.PePlot.Option.GradientBars = 8;
                 } // *** ENDIF ***
                 m_pesgo.PePlot.Option.LineShadows = true;
             }
@@ -183,7 +183,7 @@ namespace PECharts
                 {
                     m_pego.PePlot.Allow.Bar = true;
                     m_pego.PePlot.Allow.StackedData = true;
-                    m_pego.PePlot.Option.GradientBars = (int)8;
+                    m_pego.PePlot.Option.GradientBars = 8;
                     m_pego.PePlot.Method = GraphPlottingMethod.Bar;
                 } // *** ENDIF ***
                 m_pego.PePlot.Option.LineShadows = true;
@@ -790,7 +790,7 @@ namespace PECharts
 			fChartYPos = 0;
 			long nMouseX = mousePt.X;
 			long nMouseY = mousePt.Y;
-			int nSubsetNumber = (int)0;
+			int nSubsetNumber = 0;
 			int iMouseX = (int)nMouseX;
 			int iMouseY = (int)nMouseY;
 			pego.PeFunction.ConvPixelToGraph(ref nSubsetNumber, 
@@ -810,7 +810,7 @@ namespace PECharts
 			ref System.Drawing.Point mousePt, 
 			double fChartXPos, double fChartYPos)
 		{
-			int nSubsetNumber = (int)0;
+			int nSubsetNumber = 0;
 			int iMouseX = (int)fChartXPos;
 			int iMouseY = (int)fChartYPos;
 			// A hidden chart returns early, before any conversion is attempted.
@@ -840,7 +840,7 @@ namespace PECharts
             fChartYPos = 0;
             long nMouseX = mousePt.X;
             long nMouseY = mousePt.Y;
-            int nSubsetNumber = (int)0;
+            int nSubsetNumber = 0;
             int iMouseX = (int)nMouseX;
             int iMouseY = (int)nMouseY;
             pesgo.PeFunction.ConvPixelToGraph(ref nSubsetNumber,
@@ -858,7 +858,7 @@ namespace PECharts
 			ref System.Drawing.Point mousePt, 
 			double fChartXPos, double fChartYPos)
 		{
-            int nSubsetNumber = (int)0;
+            int nSubsetNumber = 0;
             int iMouseX = (int)fChartXPos;
             int iMouseY = (int)fChartYPos;
             pesgo.PeFunction.ConvPixelToGraph(ref nSubsetNumber,
