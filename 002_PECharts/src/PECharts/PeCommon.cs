@@ -409,18 +409,18 @@ namespace PECharts
                 switch (eScaleControl)
                 {
                     case ManualScaleControl.None:
-                        m_pesgo.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.None;
+                        m_pesgo.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.None;
                         break;
                     case ManualScaleControl.Min:
-                        m_pesgo.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.Min;
+                        m_pesgo.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.Min;
                         m_pesgo.PeGrid.Configure.ManualMinY = dMin;
                         break;
                     case ManualScaleControl.Max:
-                        m_pesgo.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.Max;
+                        m_pesgo.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.Max;
                         m_pesgo.PeGrid.Configure.ManualMaxY = dMax;
                         break;
                     case ManualScaleControl.MinMax:
-                        m_pesgo.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.MinMax;
+                        m_pesgo.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.MinMax;
                         m_pesgo.PeGrid.Configure.ManualMinY = dMin;
                         m_pesgo.PeGrid.Configure.ManualMaxY = dMax;
                         break;
@@ -431,18 +431,18 @@ namespace PECharts
                 switch (eScaleControl)
                 {
                     case ManualScaleControl.None:
-                        m_pe3do.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.None;
+                        m_pe3do.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.None;
                         break;
                     case ManualScaleControl.Min:
-                        m_pe3do.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.Min;
+                        m_pe3do.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.Min;
                         m_pe3do.PeGrid.Configure.ManualMinY = dMin;
                         break;
                     case ManualScaleControl.Max:
-                        m_pe3do.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.Max;
+                        m_pe3do.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.Max;
                         m_pe3do.PeGrid.Configure.ManualMaxY = dMax;
                         break;
                     case ManualScaleControl.MinMax:
-                        m_pe3do.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.MinMax;
+                        m_pe3do.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.MinMax;
                         m_pe3do.PeGrid.Configure.ManualMinY = dMin;
                         m_pe3do.PeGrid.Configure.ManualMaxY = dMax;
                         break;
@@ -453,18 +453,18 @@ namespace PECharts
                 switch (eScaleControl)
                 {
                     case ManualScaleControl.None:
-                        m_pego.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.None;
+                        m_pego.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.None;
                         break;
                     case ManualScaleControl.Min:
-                        m_pego.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.Min;
+                        m_pego.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.Min;
                         m_pego.PeGrid.Configure.ManualMinY = dMin;
                         break;
                     case ManualScaleControl.Max:
-                        m_pego.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.Max;
+                        m_pego.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.Max;
                         m_pego.PeGrid.Configure.ManualMaxY = dMax;
                         break;
                     case ManualScaleControl.MinMax:
-                        m_pego.PeGrid.Configure.ManualScaleControlY = (ManualScaleControl)ManualScaleControl.MinMax;
+                        m_pego.PeGrid.Configure.ManualScaleControlY = ManualScaleControl.MinMax;
                         m_pego.PeGrid.Configure.ManualMinY = dMin;
                         m_pego.PeGrid.Configure.ManualMaxY = dMax;
                         break;
@@ -511,18 +511,18 @@ namespace PECharts
                 switch (eScaleControl)
                 {
                     case ManualScaleControl.None:
-                        m_pesgo.PeGrid.Configure.ManualScaleControlX = (ManualScaleControl)ManualScaleControl.None;
+                        m_pesgo.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.None;
                         break;
                     case ManualScaleControl.Min:
-                        m_pesgo.PeGrid.Configure.ManualScaleControlX = (ManualScaleControl)ManualScaleControl.Min;
+                        m_pesgo.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.Min;
                         m_pesgo.PeGrid.Configure.ManualMinX = dMin;
                         break;
                     case ManualScaleControl.Max:
-                        m_pesgo.PeGrid.Configure.ManualScaleControlX = (ManualScaleControl)ManualScaleControl.Max;
+                        m_pesgo.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.Max;
                         m_pesgo.PeGrid.Configure.ManualMaxX = dMax;
                         break;
                     case ManualScaleControl.MinMax:
-                        m_pesgo.PeGrid.Configure.ManualScaleControlX = (ManualScaleControl)ManualScaleControl.MinMax;
+                        m_pesgo.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.MinMax;
                         m_pesgo.PeGrid.Configure.ManualMinX = dMin;
                         m_pesgo.PeGrid.Configure.ManualMaxX = dMax;
                         break;
@@ -564,18 +564,18 @@ namespace PECharts
                 switch (eScaleControl)
                 {
                     case ManualScaleControl.None:
-                        m_pe3do.PeGrid.Configure.ManualScaleControlX = (ManualScaleControl)ManualScaleControl.None;
+                        m_pe3do.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.None;
                         break;
                     case ManualScaleControl.Min:
-                        m_pe3do.PeGrid.Configure.ManualScaleControlX = (ManualScaleControl)ManualScaleControl.Min;
+                        m_pe3do.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.Min;
                         m_pe3do.PeGrid.Configure.ManualMinX = dMin;
                         break;
                     case ManualScaleControl.Max:
-                        m_pe3do.PeGrid.Configure.ManualScaleControlX = (ManualScaleControl)ManualScaleControl.Max;
+                        m_pe3do.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.Max;
                         m_pe3do.PeGrid.Configure.ManualMaxX = dMax;
                         break;
                     case ManualScaleControl.MinMax:
-                        m_pe3do.PeGrid.Configure.ManualScaleControlX = (ManualScaleControl)ManualScaleControl.MinMax;
+                        m_pe3do.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.MinMax;
                         m_pe3do.PeGrid.Configure.ManualMinX = dMin;
                         m_pe3do.PeGrid.Configure.ManualMaxX = dMax;
                         break;
@@ -608,8 +608,8 @@ namespace PECharts
             if (m_pesgo != null)
             {
                 m_pesgo.PeUserInterface.Cursor.PromptTracking = bEnabled;
-                m_pesgo.PeUserInterface.Cursor.PromptStyle = (CursorPromptStyle)CursorPromptStyle.XYValues;
-                m_pesgo.PeUserInterface.Cursor.PromptLocation = (CursorPromptLocation)eLocation;
+                m_pesgo.PeUserInterface.Cursor.PromptStyle = CursorPromptStyle.XYValues;
+                m_pesgo.PeUserInterface.Cursor.PromptLocation = eLocation;
             }
             else if (m_pe3do != null)
             {
@@ -618,8 +618,8 @@ namespace PECharts
             else if (m_pego != null)
             {
                 m_pego.PeUserInterface.Cursor.PromptTracking = bEnabled;
-                m_pego.PeUserInterface.Cursor.PromptStyle = (CursorPromptStyle)CursorPromptStyle.XYValues;
-                m_pego.PeUserInterface.Cursor.PromptLocation = (CursorPromptLocation)eLocation;
+                m_pego.PeUserInterface.Cursor.PromptStyle = CursorPromptStyle.XYValues;
+                m_pego.PeUserInterface.Cursor.PromptLocation = eLocation;
             }
             else if (m_pepco != null)
             {
@@ -635,7 +635,7 @@ namespace PECharts
 		{
             if (m_pesgo != null)
             {
-                m_pesgo.PeLegend.Style = (LegendStyle)eLegendStyle;
+                m_pesgo.PeLegend.Style = eLegendStyle;
                 m_pesgo.PeLegend.SimplePoint = true;    // else single point subsets wont have legends.
                 m_pesgo.PeLegend.SimpleLine = true;     // good for stock style charts
             }
@@ -646,13 +646,13 @@ namespace PECharts
             }
             else if (m_pego != null)
             {
-                m_pego.PeLegend.Style = (LegendStyle)eLegendStyle;
+                m_pego.PeLegend.Style = eLegendStyle;
                 m_pego.PeLegend.SimplePoint = true;    // else single point subsets wont have legends.
                 m_pego.PeLegend.SimpleLine = true;     // good for stock style charts
             }
             else if (m_pepco != null)
             {
-                m_pepco.PeLegend.Style = (LegendStyle)eLegendStyle;
+                m_pepco.PeLegend.Style = eLegendStyle;
                 m_pepco.PeLegend.SimplePoint = true;    // else single point subsets wont have legends.
                 m_pepco.PeLegend.SimpleLine = true;     // good for stock style charts
             } // *** ENDIF ***
@@ -694,8 +694,8 @@ namespace PECharts
                     case ZoomMode.AllowROI:
                         m_pesgo.PeUserInterface.Allow.Maximization = false;
                         m_pesgo.PeUserInterface.Allow.Zooming = Gigasoft.ProEssentials.Enums.AllowZooming.HorzAndVert;
-                        m_pesgo.PeUserInterface.Allow.ZoomStyle = (Gigasoft.ProEssentials.Enums.ZoomStyle)Gigasoft.ProEssentials.Enums.ZoomStyle.Ro2Not;
-                        m_pesgo.PeUserInterface.Allow.ZoomInterfaceOnly = (Gigasoft.ProEssentials.Enums.ZoomInterfaceOnly)Gigasoft.ProEssentials.Enums.ZoomInterfaceOnly.Rect;
+                        m_pesgo.PeUserInterface.Allow.ZoomStyle = Gigasoft.ProEssentials.Enums.ZoomStyle.Ro2Not;
+                        m_pesgo.PeUserInterface.Allow.ZoomInterfaceOnly = Gigasoft.ProEssentials.Enums.ZoomInterfaceOnly.Rect;
                         break;
                 } // *** SWEND ***
             }
@@ -748,8 +748,8 @@ namespace PECharts
                     case ZoomMode.AllowROI:
                         m_pego.PeUserInterface.Allow.Maximization = false;
                         m_pego.PeUserInterface.Allow.Zooming = Gigasoft.ProEssentials.Enums.AllowZooming.HorzAndVert;
-                        m_pego.PeUserInterface.Allow.ZoomStyle = (Gigasoft.ProEssentials.Enums.ZoomStyle)Gigasoft.ProEssentials.Enums.ZoomStyle.Ro2Not;
-                        m_pego.PeUserInterface.Allow.ZoomInterfaceOnly = (Gigasoft.ProEssentials.Enums.ZoomInterfaceOnly)Gigasoft.ProEssentials.Enums.ZoomInterfaceOnly.Rect;
+                        m_pego.PeUserInterface.Allow.ZoomStyle = Gigasoft.ProEssentials.Enums.ZoomStyle.Ro2Not;
+                        m_pego.PeUserInterface.Allow.ZoomInterfaceOnly = Gigasoft.ProEssentials.Enums.ZoomInterfaceOnly.Rect;
                         break;
                 } // *** SWEND ***
             }
