@@ -507,7 +507,7 @@ namespace PECharts
                 // Therefore we need to set the x values of the data.
                 // We've already selected nofile sequential data mode while plotting,
                 // so this really is random non-changing stuff.  So it is safe to change it.
-                double dPieceSize = (double)((dMax - dMin) / (double)m_pesgo.PeData.Points);
+                double dPieceSize = (dMax - dMin) / m_pesgo.PeData.Points;
                 switch (eScaleControl)
                 {
                     case ManualScaleControl.None:
@@ -542,7 +542,7 @@ namespace PECharts
                         // Assume the new values are already saved to the data stream.
                         // Now we need to force the x axis scale and the correct y values.
                         m_pesgo.PeData.X[iS, iP] = (float)(dMin + (dPieceSize
-                            * (double)iP));
+                            * iP));
                         // iP = 0: x = min.
                         // iP = MAXPOINTS-1: x = max!
                         // Assume we are linear and that the x axis is displayed
@@ -560,7 +560,7 @@ namespace PECharts
             {
                 // Same even spacing as the scatter case. Example: min 10, max 20 and 5 points
                 // gives a step of 2.
-                double dPieceSize = (double)((dMax - dMin) / (double)m_pe3do.PeData.Points);
+                double dPieceSize = (dMax - dMin) / m_pe3do.PeData.Points;
                 switch (eScaleControl)
                 {
                     case ManualScaleControl.None:
@@ -585,7 +585,7 @@ namespace PECharts
                 {
                     for (iP = 0; iP < m_pe3do.PeData.Points; iP++)
                     {
-                        m_pe3do.PeData.X[iS, iP] = (float)(dMin + (dPieceSize * (double)iP));
+                        m_pe3do.PeData.X[iS, iP] = (float)(dMin + (dPieceSize * iP));
                         m_pe3do.PeData.Y[iS, iP] = (float)0.00;
                     } // *** NEXT iP ***
                 } // *** NEXT iS ***
