@@ -885,11 +885,11 @@ namespace PECharts
             // Every line spans 0.30555555 of the x range and each channel's start moves right by
             // 0.06944445 of the range. Example: with x from 0 to 72, a line is 22 units long and
             // channel n starts at 5n, so channel 11 runs from 50 to 72 and ends exactly at dXMax.
-            float fBeginX = (float)(dXMax - dXMin) * 0.30555555f;   // length of each channel line in x
-            float fBeginXOffset_Deltas = (float)(dXMax - dXMin) * 0.06944445f;   // offsets across x used below.
+            float fBeginX = (dXMax - dXMin) * 0.30555555f;   // length of each channel line in x
+            float fBeginXOffset_Deltas = (dXMax - dXMin) * 0.06944445f;   // offsets across x used below.
             // The y range is cut into 11 rows, one per channel. Example: y from -100 to 0 gives
             // rows about 9.09 high, so channel 1 sits at about -90.9.
-            float fRowSizeInY = (float)(dYMax - dYMin) / 11.0f;
+            float fRowSizeInY = (dYMax - dYMin) / 11.0f;
             float fSortOfAssumedX = 0.0f;   // used to step along x axis in offsets listed above
             float fSortOfAssumedLength = 0.0f;   // end of each line in x
             float fSortOfAssumedY = 0.0f;   // calculated y off of index in spectrum...
