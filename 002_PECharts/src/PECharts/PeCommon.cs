@@ -788,11 +788,9 @@ namespace PECharts
 		{
 			fChartXPos = 0;
 			fChartYPos = 0;
-			long nMouseX = mousePt.X;
-			long nMouseY = mousePt.Y;
 			int nSubsetNumber = 0;
-			int iMouseX = (int)nMouseX;
-			int iMouseY = (int)nMouseY;
+			int iMouseX = mousePt.X;
+			int iMouseY = mousePt.Y;
 			pego.PeFunction.ConvPixelToGraph(ref nSubsetNumber, 
 				ref iMouseX, 
 				ref iMouseY, 
@@ -838,11 +836,9 @@ namespace PECharts
 		{
             fChartXPos = 0;
             fChartYPos = 0;
-            long nMouseX = mousePt.X;
-            long nMouseY = mousePt.Y;
             int nSubsetNumber = 0;
-            int iMouseX = (int)nMouseX;
-            int iMouseY = (int)nMouseY;
+            int iMouseX = mousePt.X;
+            int iMouseY = mousePt.Y;
             pesgo.PeFunction.ConvPixelToGraph(ref nSubsetNumber,
                 ref iMouseX,
                 ref iMouseY,
