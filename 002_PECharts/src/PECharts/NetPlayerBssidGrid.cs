@@ -50,7 +50,7 @@ namespace PECharts
 				return false; // Unchecked
 			}
 
-			string sIsChecked = ((BssidInfo)m_aoBssidInfos_CurrentGlacialList[ iIndexFound ]).IsChecked.ToString();
+			string sIsChecked = ((BssidInfo)m_aoBssidInfos_CurrentGlacialList[ iIndexFound ]).IsChecked;
 			if ( sIsChecked.Equals ( "YES", StringComparison.OrdinalIgnoreCase ) )
 			{
 				return true;	// Checked
@@ -69,7 +69,7 @@ namespace PECharts
 				return false; // Unselected
 			}
 
-			string sIsSelected = ((BssidInfo)m_aoBssidInfos_CurrentGlacialList[ iIndexFound ]).IsSelected.ToString();
+			string sIsSelected = ((BssidInfo)m_aoBssidInfos_CurrentGlacialList[ iIndexFound ]).IsSelected;
 			if ( sIsSelected.Equals ( "YES", StringComparison.OrdinalIgnoreCase ) )
 			{
 				return true;	// Selected
