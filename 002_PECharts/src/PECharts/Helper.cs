@@ -313,8 +313,8 @@ namespace PECharts
                 double dStartFrequency = 2.401;
                 double dEndFrequency = 2.473;
 
-                double dHzPerBin = ( dEndFrequency - dStartFrequency ) / iMAX_PLOTTED_POINTS;
-                dVal = dStartFrequency + ( iBin * dHzPerBin );
+                double dGHzPerBin = ( dEndFrequency - dStartFrequency ) / iMAX_PLOTTED_POINTS;
+                dVal = dStartFrequency + ( iBin * dGHzPerBin );
             }
             return dVal;
         }
