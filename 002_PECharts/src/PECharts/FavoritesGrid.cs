@@ -137,8 +137,6 @@ namespace PECharts
 
 		public static void UpdateGridSignalStrengths( int[] aiRawSignalStrengths )
 		{
-			MethodInvoker UpdateSignalStrengths = null;
-
 			if ( m_oGrid.IsDisposed ) 
 			{
 				return;
@@ -153,7 +151,7 @@ namespace PECharts
 				if ( !String.Equals( System.Threading.Thread.CurrentThread.Name, "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
 				{
 					// Invoke blocks the caller until the UI thread has finished the fill.
-					m_oGrid.Invoke( UpdateSignalStrengths ?? (UpdateSignalStrengths = delegate() 
+					m_oGrid.Invoke( (MethodInvoker) delegate() 
 					{
 						try
 						{
@@ -165,7 +163,7 @@ namespace PECharts
 						catch ( Exception )
 						{
 						}
-					}));
+					});
 				}
 				else
 				{

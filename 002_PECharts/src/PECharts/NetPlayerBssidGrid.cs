@@ -247,8 +247,6 @@ namespace PECharts
 		// THREADAFFINITYTAG_MAINUI
 		public static void UpdateGridOfAccessPoints(  GridCtrl.GlacialList gl, ArrayList aoBssidInfos, SplitContainer splitContainer )
 		{
-			MethodInvoker methodInvokerBssidInfoGrid = null;
-
 			if ( gl.IsDisposed ) 
 			{
 				return;
@@ -327,7 +325,7 @@ namespace PECharts
 				if ( !String.Equals( System.Threading.Thread.CurrentThread.Name, "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
 				{
 
-					gl.Invoke( methodInvokerBssidInfoGrid ?? (methodInvokerBssidInfoGrid = delegate() 
+					gl.Invoke( (MethodInvoker) delegate() 
 					{
 						try
 						{
@@ -339,7 +337,7 @@ namespace PECharts
 						catch ( Exception )
 						{
 						}
-					}));
+					});
 				}
 				else
 				{

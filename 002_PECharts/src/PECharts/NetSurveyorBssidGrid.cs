@@ -205,8 +205,6 @@ namespace PECharts
 		// THREADAFFINITYTAG_BACKGROUND
 		public static void UpdateGridOfAccessPoints(  GridCtrl.GlacialList gl, ArrayList aoBssidInfos, SplitContainer splitContainer )
 		{
-			MethodInvoker methodInvokerBssidInfoGrid = null;
-
 			if ( gl.IsDisposed ) 
 			{
 				return;
@@ -292,7 +290,7 @@ namespace PECharts
 				if ( !String.Equals( System.Threading.Thread.CurrentThread.Name, "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
 				{
 
-					gl.Invoke( methodInvokerBssidInfoGrid ?? (methodInvokerBssidInfoGrid = delegate() 
+					gl.Invoke( (MethodInvoker) delegate() 
 					{
 						try
 						{
@@ -304,7 +302,7 @@ namespace PECharts
 						catch ( Exception )
 						{
 						}
-					}));
+					});
 				}
 				else
 				{

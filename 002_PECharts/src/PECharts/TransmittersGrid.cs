@@ -99,8 +99,6 @@ namespace PECharts
 
 		public static void UpdateGridTransmitters(  GridCtrl.GlacialList gl, bool bSpaceTransmittersEqually )
 		{
-			MethodInvoker methodInvokerTransmittersList = null;
-
 			if ( gl.IsDisposed ) 
 			{
 				return;
@@ -114,7 +112,7 @@ namespace PECharts
 				// Note: the following if statement MUST BE an .Equals() method.
 				if ( !String.Equals( System.Threading.Thread.CurrentThread.Name, "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
 				{
-					gl.Invoke( methodInvokerTransmittersList ?? (methodInvokerTransmittersList = delegate() 
+					gl.Invoke( (MethodInvoker) delegate() 
 					{
 						try
 						{
@@ -126,7 +124,7 @@ namespace PECharts
 						catch ( Exception )
 						{
 						}
-					}));
+					});
 				}
 				else
 				{

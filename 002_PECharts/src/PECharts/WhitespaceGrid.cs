@@ -107,8 +107,6 @@ namespace PECharts
 
 		public static void UpdateGridWhiteSpaces(  GridCtrl.GlacialList gl )
 		{
-			MethodInvoker methodInvokerWhiteSpacesList = null;
-
 			if ( gl.IsDisposed ) 
 			{
 				return;
@@ -122,7 +120,7 @@ namespace PECharts
 				// Note: the following if statement MUST BE an .Equals() method.
 				if ( !String.Equals( System.Threading.Thread.CurrentThread.Name, "Thread_MainUI", StringComparison.OrdinalIgnoreCase ) ) 
 				{
-					gl.Invoke( methodInvokerWhiteSpacesList ?? (methodInvokerWhiteSpacesList = delegate() 
+					gl.Invoke( (MethodInvoker) delegate() 
 					{
 						try
 						{
@@ -134,7 +132,7 @@ namespace PECharts
 						catch ( Exception )
 						{
 						}
-					}));
+					});
 				}
 				else
 				{
