@@ -1168,7 +1168,7 @@ namespace NetPlayer
                 else if (menuItemClicked.Text.Contains("Rescale Heatmap"))
                 {
                     // Rescale opens only when the menu came from the heatmap.
-                    if ((object)Pesgo2_Heatmap == Globals.PopupSenderObject)
+                    if (Pesgo2_Heatmap == Globals.PopupSenderObject)
                     {
                         frmHeatmapScale scale = new frmHeatmapScale(m_ContourMap);
                         scale.ShowDialog();
