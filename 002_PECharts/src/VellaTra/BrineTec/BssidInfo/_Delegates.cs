@@ -39,8 +39,6 @@ namespace VellaTra.BrineTec.BssidInfo
             // form whose handle has closed, are swallowed so the scan thread keeps running.
             try
             {
-                frmBssidInfo oForm = WLANInfo.MainForm;
-
                 //Dispatch the method to the thread.
                 WLANInfo.MainForm.BeginInvoke(
                     new MyDelegator(WLANInfo.MainForm.UIDelegate_UpdateProgressBar),
@@ -67,8 +65,6 @@ namespace VellaTra.BrineTec.BssidInfo
 
             try
             {
-                frmBssidInfo oForm = WLANInfo.MainForm;
-
                 //Dispatch the method to the thread.
                 WLANInfo.MainForm.BeginInvoke(
                     new MyDelegator(WLANInfo.MainForm.UIDelegate_InitializationCompleted),
@@ -95,8 +91,6 @@ namespace VellaTra.BrineTec.BssidInfo
 
             try
             {
-                frmBssidInfo oForm = WLANInfo.MainForm;
-
                 //Dispatch the method to the thread.
                 WLANInfo.MainForm.BeginInvoke(
                     new MyDelegatorBssidInfo(WLANInfo.MainForm.UIDelegate_BssidListScanCompleted),
@@ -126,8 +120,6 @@ namespace VellaTra.BrineTec.BssidInfo
 
             try
             {
-                frmBssidInfo oForm = WLANInfo.MainForm;
-
                 //Dispatch the method to the thread.
                 WLANInfo.MainForm.BeginInvoke(
                     new MyDelegatorBssidInfo2(WLANInfo.MainForm.UIDelegate_BssidListScanCompleted2),
