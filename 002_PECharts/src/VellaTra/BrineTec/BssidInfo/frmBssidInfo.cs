@@ -118,7 +118,6 @@ namespace VellaTra.BrineTec.BssidInfo
 
             if (m_eThisApp == WhichAppIsRunning.NetSurveyor)
             {
-                frmSplash ofrmSplash = frmSplash.Instance;
                 frmSplash.ShowSplash();
             }
             else
