@@ -487,14 +487,14 @@ namespace VellaTra.BrineTec.BssidInfo
                     NDIS_802_11_CONFIGURATION oConfig = (NDIS_802_11_CONFIGURATION)node.Configuration;
                     oBssidInfo.BeaconPeriod = oConfig.BeaconPeriod.ToString();
 
-                    UInt32 ulFreqDifference = 0;
+                    UInt32 uiChannel = 0;
                     // DSConfig is in kHz. Example: 2437000 gives (2437000 - 2412000) / 5000 + 1 =
                     // 6, and Frequency shows 2437; 2484000 is channel 14. Below 2412000 the
                     // channel stays 0.
                     if (oConfig.DSConfig >= 2412000)
-                        ulFreqDifference = (oConfig.DSConfig == 2484000) ? 14 : (oConfig.DSConfig - 2412000)/5000 + 1;
+                        uiChannel = (oConfig.DSConfig == 2484000) ? 14 : (oConfig.DSConfig - 2412000)/5000 + 1;
 
-                    oBssidInfo.Channel = ulFreqDifference.ToString();
+                    oBssidInfo.Channel = uiChannel.ToString();
                     oBssidInfo.Frequency = Convert.ToString(((UInt32)oConfig.DSConfig)/1000);
 
                     // Only channels up to 14 (2.4 GHz) enter the list. Channel 0 also passes this
