@@ -393,7 +393,7 @@ namespace VellaTra.BrineTec.BssidInfo
 
 
 			int			iAdditiveSum	=   0;
-			int			dBper_Sample	=   0;
+			int			iPercentPerSample	=   0;
 
 
 
@@ -405,9 +405,9 @@ namespace VellaTra.BrineTec.BssidInfo
 
 
 				// Convert to percent
-				dBper_Sample	= BssidInfo.Convert_dBm_To_Percent( iBeaconStrength );
+				iPercentPerSample	= BssidInfo.Convert_dBm_To_Percent( iBeaconStrength );
 
-				iAdditiveSum	+= dBper_Sample;
+				iAdditiveSum	+= iPercentPerSample;
 			}
 
 
