@@ -202,11 +202,11 @@ namespace VellaTra.BrineTec.BssidInfo
 					
 					// AdapterName is read as ANSI and compared case-insensitively with
 					// strWhichAdapter.
-					string	ip4 = Marshal.PtrToStringAnsi( pAdapterDescription.AdapterName );
+					string	strAdapterName = Marshal.PtrToStringAnsi( pAdapterDescription.AdapterName );
 					Marshal.PtrToStringAuto( pAdapterDescription.FriendlyName );
 					string	hw_addr = string.Empty;
 
-					if ( ip4.Equals( strWhichAdapter, StringComparison.OrdinalIgnoreCase ) )
+					if ( strAdapterName.Equals( strWhichAdapter, StringComparison.OrdinalIgnoreCase ) )
 					{
 						// Only the first 6 of the 8 address bytes are formatted, as in
 						// "00:1A:2B:3C:4D:5E".
