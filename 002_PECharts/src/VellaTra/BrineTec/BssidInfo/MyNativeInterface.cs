@@ -130,7 +130,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 if (rates[idex] > 0)
                 {
                     // remove high-bit. this indicates whether rate is considered to be basic
-                    rateList.Add((double)((rates[idex] & 0x7FFF) * 0.5));
+                    rateList.Add((rates[idex] & 0x7FFF) * 0.5);
                 }
             }
             rateList.Sort(Compare);
@@ -146,7 +146,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 if (rates[idex] > 0)
                 {
                     // remove high-bit. this indicates whether rate is considered to be basic
-                    rateList.Add((double)((rates[idex] & 0x7F) * 0.5));
+                    rateList.Add((rates[idex] & 0x7F) * 0.5);
                 }
             }
             rateList.Sort(Compare);
