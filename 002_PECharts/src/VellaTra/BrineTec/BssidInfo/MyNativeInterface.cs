@@ -170,7 +170,7 @@ namespace VellaTra.BrineTec.BssidInfo
             //
             if ((frequency > 2400 * 1000) && (frequency < 2484000))             // convert to kHz units
             {
-                return (uint)((frequency - 2407 * 1000) / 5000);
+                return (frequency - 2407 * 1000) / 5000;
             }
             else if ((frequency >= 2484000) && (frequency <= 2495 * 1000))
             {
@@ -178,7 +178,7 @@ namespace VellaTra.BrineTec.BssidInfo
             }
             else if ((frequency > 5000 * 1000) && (frequency < 5900 * 1000))
             {
-                return (uint)((frequency - 5000 * 1000) / 5000);
+                return (frequency - 5000 * 1000) / 5000;
             }
             return 0;
         }
