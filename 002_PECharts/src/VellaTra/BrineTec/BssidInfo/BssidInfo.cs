@@ -253,7 +253,7 @@ namespace VellaTra.BrineTec.BssidInfo
 
                 // A non-numeric string throws here, after the raw value has already been stored,
                 // leaving Signal_dBm and Rssi out of step.
-                int iSignal_dBm = System.Convert.ToInt32(m_strSignal_dBm.ToString());
+                int iSignal_dBm = System.Convert.ToInt32(m_strSignal_dBm);
                 int iSignal_Percent = Convert_dBm_To_Percent(iSignal_dBm);
 
                 // Setting Signal_dBm always overwrites Rssi with the derived percentage, so set
@@ -268,7 +268,7 @@ namespace VellaTra.BrineTec.BssidInfo
             {
                 if (m_strSignal_dBm.Length < 1) { return ("0.0"); }
 
-                int iSignal_dBm = Int32.Parse(m_strSignal_dBm.ToString());
+                int iSignal_dBm = Int32.Parse(m_strSignal_dBm);
 
                 // dBm to milliwatts: 10^(dBm/10), e.g. -60 dBm gives 1e-6 mW.
                 double dSignal_mWatts = Math.Pow(10.0, (iSignal_dBm / 10.0));
@@ -281,7 +281,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 // below 1 starts with the decimal point.
                 string strSignal_mWatts = String.Format("{0:###.####}", dSignal_mWatts);
 
-                return (strSignal_mWatts.ToString());
+                return (strSignal_mWatts);
             }
         } // Signal_milliWatts
 
@@ -293,7 +293,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 // dBm value.
                 if (m_strSignal_dBm.Length < 1) { return (0.0); }
 
-                int iSignal_dBm = Int32.Parse(m_strSignal_dBm.ToString());
+                int iSignal_dBm = Int32.Parse(m_strSignal_dBm);
                 double dSignal_mWatts = Math.Pow(10.0, (iSignal_dBm / 10.0));
 
                 return (dSignal_mWatts);
@@ -516,8 +516,8 @@ namespace VellaTra.BrineTec.BssidInfo
 
             // Upper-casing makes the SSID order case-insensitive; CompareTo is still
             // culture-sensitive.
-            string strSsid_A = oBssidInfo_A.Ssid.ToUpper().ToString();
-            string strSsid_B = oBssidInfo_B.Ssid.ToUpper().ToString();
+            string strSsid_A = oBssidInfo_A.Ssid.ToUpper();
+            string strSsid_B = oBssidInfo_B.Ssid.ToUpper();
 
             if (strSsid_A.CompareTo(strSsid_B) < 0) { return (-1); }
             if (strSsid_A.CompareTo(strSsid_B) > 0) { return ( 1); }
@@ -535,8 +535,8 @@ namespace VellaTra.BrineTec.BssidInfo
             BssidInfo oBssidInfo_A = (BssidInfo)a;
             BssidInfo oBssidInfo_B = (BssidInfo)b;
 
-            string strBssid_A = oBssidInfo_A.Bssid.ToUpper().ToString();
-            string strBssid_B = oBssidInfo_B.Bssid.ToUpper().ToString();
+            string strBssid_A = oBssidInfo_A.Bssid.ToUpper();
+            string strBssid_B = oBssidInfo_B.Bssid.ToUpper();
 
             if (strBssid_A.CompareTo(strBssid_B) < 0) { return (-1); }
             if (strBssid_A.CompareTo(strBssid_B) > 0) { return ( 1); }
