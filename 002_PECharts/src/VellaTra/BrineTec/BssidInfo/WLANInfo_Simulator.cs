@@ -272,9 +272,9 @@ namespace VellaTra.BrineTec.BssidInfo
             {
                 BssidInfo oInfo = (BssidInfo)m_aoBssidInfos_Simulator[i];
                 {
-                    if (oBssidInfo.Ssid.ToString().Equals(oInfo.Ssid.ToString()))
+                    if (oBssidInfo.Ssid.Equals(oInfo.Ssid))
                     {
-                        if (oBssidInfo.Channel.ToString().Equals(oInfo.Channel.ToString()))
+                        if (oBssidInfo.Channel.Equals(oInfo.Channel))
                         {
                             return i;
                         }
@@ -305,7 +305,7 @@ namespace VellaTra.BrineTec.BssidInfo
             // of being dropped.
             foreach (BssidInfo info in m_aoBssidInfos_Simulator)
             {
-                info.IsActive = "NO".ToString();
+                info.IsActive = "NO";
             }
 
             Helper.DiagWriteLine("\n");
@@ -318,8 +318,8 @@ namespace VellaTra.BrineTec.BssidInfo
             // a different tag would let a 5 GHz entry through.
             foreach (BssidInfo_Simulator info in m_SimulatorList)
             {
-                if ((info.m_strNetworkType.ToString().ToLower().Equals("ODFM5".ToLower()) == true) ||
-                    (info.m_strNetworkType.ToString().ToLower().Equals("OFDM5".ToLower()) == true))
+                if ((info.m_strNetworkType.ToLower().Equals("ODFM5".ToLower()) == true) ||
+                    (info.m_strNetworkType.ToLower().Equals("OFDM5".ToLower()) == true))
                     continue;
 
                 // The signal is refreshed before it is copied, so each scan gives every included
@@ -328,11 +328,11 @@ namespace VellaTra.BrineTec.BssidInfo
 
                 BssidInfo newBssidInfo = new BssidInfo();
 
-                newBssidInfo.IsActive = "YES".ToString();
+                newBssidInfo.IsActive = "YES";
                 Helper.DiagWriteLine("\n");
                 Helper.DiagWriteLine("  " + "BSSID_LIST Entry " + (index + 1));
 
-                newBssidInfo.Bssid = info.m_strBssid.ToString();
+                newBssidInfo.Bssid = info.m_strBssid;
                 Helper.DiagWriteLine("    MacAddress: " + newBssidInfo.Bssid);
 
                 newBssidInfo.Ssid = info.m_strSsid;
@@ -346,30 +346,30 @@ namespace VellaTra.BrineTec.BssidInfo
                 newBssidInfo.Rssi = info.m_strSignal_dBm;
                 newBssidInfo.Signal_dBm = info.m_strSignal_dBm;
 
-                newBssidInfo.SignalQuality = info.SignalStrength.ToString();
+                newBssidInfo.SignalQuality = info.SignalStrength;
                 Helper.DiagWriteLine("    RSSI: " + newBssidInfo.Rssi + " dBm (" + newBssidInfo.SignalQuality + ")");
 
                 newBssidInfo.NetworkType = info.m_strNetworkType;
                 Helper.DiagWriteLine("    Network Type In Use: " + newBssidInfo.NetworkType);
 
-                newBssidInfo.InfrastructureMode = ("Infrastructure").ToString();
+                newBssidInfo.InfrastructureMode = "Infrastructure";
                 Helper.DiagWriteLine("    InfrastructureMode: " + newBssidInfo.InfrastructureMode);
 
-                newBssidInfo.SupportedRates = ("1, 2, 5.5, 11, 6, 9, 12, 18").ToString();
-                Helper.DiagWriteLine("    Supported Rates: " + newBssidInfo.SupportedRates.ToString() + " Mbps");
+                newBssidInfo.SupportedRates = "1, 2, 5.5, 11, 6, 9, 12, 18";
+                Helper.DiagWriteLine("    Supported Rates: " + newBssidInfo.SupportedRates + " Mbps");
 
 
-                newBssidInfo.BeaconPeriod = ("100").ToString();
+                newBssidInfo.BeaconPeriod = "100";
                 Helper.DiagWriteLine("    Configuration:");
 
                 Helper.DiagWriteLine("      Beacon Period: " + newBssidInfo.BeaconPeriod + " msec");
 
                 newBssidInfo.Channel = info.m_strChannel;
-                newBssidInfo.Frequency = info.Frequency.ToString();
+                newBssidInfo.Frequency = info.Frequency;
 
                 Helper.DiagWriteLine("      DSConfig: " + newBssidInfo.Frequency + " MHz (CH " + newBssidInfo.Channel + ")");
 
-                newBssidInfo.BeaconPeriod = ("100").ToString();
+                newBssidInfo.BeaconPeriod = "100";
                 Helper.DiagWriteLine("         Fixed IE Beacon Interval: " + newBssidInfo.BeaconPeriod + " msec");
 
                 // Matching goes through WLANInfo.FindIndex, not the private FindIndex of this
