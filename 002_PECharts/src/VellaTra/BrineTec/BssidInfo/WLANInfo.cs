@@ -391,9 +391,9 @@ namespace VellaTra.BrineTec.BssidInfo
                 // Every known BSSID is first reset to inactive with -100 dBm; the fill step then
                 // replaces only the entries the new scan reports. Entries are never removed, so an
                 // access point that has gone stays in the list as inactive.
-                oBssidInfo.IsActive = "NO".ToString();
-                oBssidInfo.Signal_dBm = "-100".ToString();
-                oBssidInfo.SignalQuality = "No Signal".ToString();
+                oBssidInfo.IsActive = "NO";
+                oBssidInfo.Signal_dBm = "-100";
+                oBssidInfo.SignalQuality = "No Signal";
             }
 
             try
@@ -457,7 +457,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 {
                     BssidInfo oBssidInfo = new BssidInfo();
 
-                    oBssidInfo.IsActive = "YES".ToString();
+                    oBssidInfo.IsActive = "YES";
                     oBssidInfo.Bssid = node.MacAddress.ToString();
 
                     oBssidInfo.Ssid = node.Ssid;
@@ -540,26 +540,26 @@ namespace VellaTra.BrineTec.BssidInfo
 
             foreach (WirelessDetails node in detailList) 
             {
-                if (!(node.RadioType.ToString().Equals("ODFM5", StringComparison.OrdinalIgnoreCase)
-                     || node.RadioType.ToString().Equals("OFDM5", StringComparison.OrdinalIgnoreCase)))
+                if (!(node.RadioType.Equals("ODFM5", StringComparison.OrdinalIgnoreCase)
+                     || node.RadioType.Equals("OFDM5", StringComparison.OrdinalIgnoreCase)))
                 {
                     BssidInfo oBssidInfo = new BssidInfo();
 
-                    oBssidInfo.IsActive = "YES".ToString();
+                    oBssidInfo.IsActive = "YES";
                     oBssidInfo.Bssid = node.MacAddress.ToString();
 
                     oBssidInfo.Ssid = node.Ssid;
 
-                    if (node.Ssid.ToString().Length<1)
+                    if (node.Ssid.Length<1)
                         oBssidInfo.Ssid = "UNKNOWN_SSID_" + node.MacAddress.ToString();
-                    else if (node.Ssid.ToString() == "\0")
+                    else if (node.Ssid == "\0")
                         oBssidInfo.Ssid = "UNKNOWN_SSID_" + node.MacAddress.ToString();
-                    else if (VellaTra.Rawether.Helper.Validation.IsSneakyString(node.Ssid.ToString()))
+                    else if (VellaTra.Rawether.Helper.Validation.IsSneakyString(node.Ssid))
                         oBssidInfo.Ssid = "UNKNOWN_SSID_" + node.MacAddress.ToString();
 
                     // Unlike the NDIS path, the native path reports the encryption type it was
                     // given.
-                    oBssidInfo.EncryptionStatus = node.Privacy.ToString();
+                    oBssidInfo.EncryptionStatus = node.Privacy;
 
                     // iPercentRssi is computed but not stored.
                     int iPercentRssi = BssidInfo.Convert_dBm_To_Percent(node.Rssi);
@@ -567,8 +567,8 @@ namespace VellaTra.BrineTec.BssidInfo
 
                     oBssidInfo.Signal_dBm = node.Rssi.ToString();
                     oBssidInfo.SignalQuality = strSignalQuality;
-                    oBssidInfo.NetworkType = node.RadioType.ToString();
-                    oBssidInfo.InfrastructureMode = node.NetworkType.ToString();
+                    oBssidInfo.NetworkType = node.RadioType;
+                    oBssidInfo.InfrastructureMode = node.NetworkType;
                     oBssidInfo.SupportedRates = node.Rates.ToString();
 
                     // The native API gives the channel directly, so no frequency math is needed
