@@ -236,7 +236,7 @@ namespace VellaTra.BrineTec.BssidInfo
 
                 if (!File.Exists(strAutoLogTestPathname)) {
                     string strMessage = "Could not access the directory used for Data Recording (" + 
-                                         AutoLogFullPathname.ToString() + ")";
+                                         AutoLogFullPathname + ")";
                     System.Windows.Forms.MessageBox.Show(strMessage, "AutoLog Error", 
                             System.Windows.Forms.MessageBoxButtons.OK,
                             System.Windows.Forms.MessageBoxIcon.Error);
@@ -283,7 +283,7 @@ namespace VellaTra.BrineTec.BssidInfo
 
             if (strFields[0].Length > 0) {
                 AutoLogFreeDiskSpace = MachineInfo.GetFreeSpace(strFields[0]);
-                InstallationDrive = strFields[0].ToString();
+                InstallationDrive = strFields[0];
             }
 
             return (AutoLogFreeDiskSpace);
@@ -345,7 +345,7 @@ namespace VellaTra.BrineTec.BssidInfo
             m_textWriter.WriteAttributeString("APPID", strAppId.ToString());
             m_textWriter.WriteAttributeString("FORMAT", strAppFormat.ToString());
             m_textWriter.WriteAttributeString("VER", strAppVersion.ToString());
-            m_textWriter.WriteAttributeString("Date", System.DateTime.Now.ToLongDateString().ToString());
+            m_textWriter.WriteAttributeString("Date", System.DateTime.Now.ToLongDateString());
             m_textWriter.WriteAttributeString("StartTime", System.DateTime.Now.Hour.ToString() + ":" +
                                                            System.DateTime.Now.Minute.ToString() + ":" +
                                                            System.DateTime.Now.Second.ToString());
@@ -518,7 +518,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 string strBssid_Found = oBssidInfo_Lookup.Bssid.ToString();
 
                 // Case-insensitive and culture-insensitive comparison.
-                if (strBssid_Found.ToString().Equals(oBssidInfo.Bssid.ToString(), StringComparison.OrdinalIgnoreCase)) { return (iIndex); }
+                if (strBssid_Found.Equals(oBssidInfo.Bssid.ToString(), StringComparison.OrdinalIgnoreCase)) { return (iIndex); }
 
                 iIndex++;
             }
