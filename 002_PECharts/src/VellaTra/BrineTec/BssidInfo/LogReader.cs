@@ -706,7 +706,7 @@ namespace VellaTra.BrineTec.BssidInfo
 			{
 				// Channel is held as a string from the XML attribute, so it is parsed here. A
 				// channel outside 1..14 matches no list.
-				int			iChannel		=	Convert.ToInt32( o.Channel.ToString() );
+				int			iChannel		=	Convert.ToInt32( o.Channel );
 
 				// o.Index must be below m_aiIsBssidChecked.Length, which FillBeaconArrays
 				// guarantees by sizing that array to the BSSID count.
@@ -886,15 +886,15 @@ namespace VellaTra.BrineTec.BssidInfo
 										// Tool info
 										//
 										if ( m_textReader.Name.Equals( "APPID", StringComparison.OrdinalIgnoreCase ) )
-											AppId					= m_textReader.Value.ToString();
+											AppId					= m_textReader.Value;
 
 
 										if ( m_textReader.Name.Equals( "FORMAT", StringComparison.OrdinalIgnoreCase ) )
-											AppFormatId				= m_textReader.Value.ToString();
+											AppFormatId				= m_textReader.Value;
 
 
 										if ( m_textReader.Name.Equals( "VER", StringComparison.OrdinalIgnoreCase ) )
-											AppVersionString		= m_textReader.Value.ToString();
+											AppVersionString		= m_textReader.Value;
 
 
 
@@ -903,17 +903,17 @@ namespace VellaTra.BrineTec.BssidInfo
 										// Session parameters
 										//
 										if ( m_textReader.Name.Equals( "Date", StringComparison.OrdinalIgnoreCase ) )
-											LogfileDate					= m_textReader.Value.ToString();
+											LogfileDate					= m_textReader.Value;
 
 
 										if ( m_textReader.Name.Equals( "StartTime", StringComparison.OrdinalIgnoreCase ) )
-											LogfileStartTime			= m_textReader.Value.ToString();
+											LogfileStartTime			= m_textReader.Value;
 
 
 										// Convert.ToInt32 throws on a non-numeric value; the catch
 										// below then turns the whole read into a false result.
 										if ( m_textReader.Name.Equals( "TimeIntervalPerScan", StringComparison.OrdinalIgnoreCase ) )
-											TimeIntervalPerScanMSecs	= Convert.ToInt32( m_textReader.Value.ToString() );
+											TimeIntervalPerScanMSecs	= Convert.ToInt32( m_textReader.Value );
 									}
 
 									// Moving back to the element keeps Read() advancing from the
@@ -945,11 +945,11 @@ namespace VellaTra.BrineTec.BssidInfo
 										// leaves the two lists with different counts, and
 										// FillBeaconArrays then rejects the file.
 										if ( m_textReader.Name.Equals( "CurrentTime", StringComparison.OrdinalIgnoreCase ) )
-											astrTimeStamps.Add( m_textReader.Value.ToString() );
+											astrTimeStamps.Add( m_textReader.Value );
 
 
 										if ( m_textReader.Name.Equals( "BeaconStrengths", StringComparison.OrdinalIgnoreCase ) )
-											astrBeaconStrengths.Add( m_textReader.Value.ToString() );
+											astrBeaconStrengths.Add( m_textReader.Value );
 									}
 
 									m_textReader.MoveToElement();
