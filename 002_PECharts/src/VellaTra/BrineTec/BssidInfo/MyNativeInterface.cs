@@ -35,14 +35,14 @@ namespace VellaTra.BrineTec.BssidInfo
                 Console.WriteLine("    BSSID: " + details.MacAddress.ToString());
                 Console.WriteLine("    Channel: " + details.Channel.ToString());
                 Console.WriteLine("    Beacon Strength (dBm): " + details.Rssi.ToString());
-                Console.WriteLine("    Beacon Strength (mWatt): " + Signal_milliWatts(details.Rssi).ToString());
+                Console.WriteLine("    Beacon Strength (mWatt): " + Signal_milliWatts(details.Rssi));
                 int percent = Convert_dBm_To_Percent(details.Rssi);
                 Console.WriteLine("    Beacon Quality (%): " + percent.ToString());
                 string signalQuality = Convert_dBm_To_SignalQuality(details.Rssi);
-                Console.WriteLine("    Beacon Quality: " + signalQuality.ToString());
+                Console.WriteLine("    Beacon Quality: " + signalQuality);
                 Console.WriteLine("    RadioType: " + details.RadioType.ToString());
                 Console.WriteLine("    Encryption: " + details.Privacy.ToString());
-                Console.WriteLine("    Active: " + "YES".ToString());
+                Console.WriteLine("    Active: " + "YES");
             }
         }
 
@@ -236,7 +236,7 @@ namespace VellaTra.BrineTec.BssidInfo
             power_mWatts *= 1E6;
             string theAnswer = String.Format("{0:###.####}", power_mWatts);
 
-            return theAnswer.ToString();
+            return theAnswer;
         }
 
         /// <summary>
