@@ -194,7 +194,7 @@ namespace VellaTra.BrineTec.BssidInfo
                 linkQuality = 100;
             }
 
-            int rssi = (int)(0.5 * (float)(linkQuality) - 100.0);
+            int rssi = (int)(0.5 * linkQuality - 100.0);
             return rssi;
         }
 
