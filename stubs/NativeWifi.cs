@@ -1,5 +1,5 @@
 // Plain stand-in for the host's native Wi-Fi API (wlanapi.dll) and its wrapper (NativeWrapper, Wlan),
-// written from this project's callers (frmFindSSID.cs, MyNativeInterface.cs). There is no wireless
+// written from this project's callers (frmBssidInfo.cs, MyNativeInterface.cs). There is no wireless
 // interface here, so NativeWrapper.Interfaces is empty; the entry types and enums exist with the
 // members that MyNativeInterface reads. The types are in the global namespace, where the callers
 // find them without a using directive.

@@ -1,5 +1,5 @@
 // Plain stand-in for the NDIS definitions of the NDIS protocol driver SDK (namespace VellaTra.Ndis),
-// written from this project's callers (frmFindSSID.cs, WLANInfo.cs). It holds only the OIDs, status
+// written from this project's callers (frmBssidInfo.cs, WLANInfo.cs). It holds only the OIDs, status
 // codes and NDIS_802_3 / NDIS_802_11 structures the code uses. No interface on this machine is
 // wireless, so the 802.11 structures are never filled by the adapter stand-in (see Rawether.cs).
 using System;

@@ -1,5 +1,5 @@
 // Plain stand-in for the NDIS protocol driver SDK (namespace VellaTra.Rawether), written from this
-// project's callers (frmFindSSID.cs, WLANInfo.cs, WLANInfo_Simulator.cs). The driver is present; its
+// project's callers (frmBssidInfo.cs, WLANInfo.cs, WLANInfo_Simulator.cs). The driver is present; its
 // adapters are this machine's network interfaces (System.Net.NetworkInformation). Each opens and
 // answers the 802.3 address queries with the interface's own address; none supports an 802.11 query
 // or set (the status is non-zero), since no interface here is wireless.
