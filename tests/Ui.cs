@@ -66,7 +66,7 @@ namespace Tests
             timerAnswer.Interval = 100;
             timerAnswer.Tick += delegate { AnswerDialogs(); };
             timerAnswer.Start();
-            while (true)
+            while (!Environment.HasShutdownStarted)
             {
                 Action work = null;
                 lock (s_queue)
